@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AndroidOnly : MonoBehaviour {
+	
+	void Awake(){
+        #if !(UNITY_ANDROID)
+        Destroy(this.gameObject);
+        #endif
+	}
+	
+}

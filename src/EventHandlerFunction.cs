@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler for events with no payload.
+/// </summary>
+public delegate void EventHandlerFunction ();

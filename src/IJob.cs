@@ -1,0 +1,5 @@
+public interface IJob {
+	string getTypeString();
+	float getGameProgress();
+	bool canAutoComplete();
+}

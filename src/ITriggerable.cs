@@ -1,0 +1,3 @@
+public interface ITriggerable {
+	void Trigger();
+}

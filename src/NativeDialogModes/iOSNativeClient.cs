@@ -1,0 +1,12 @@
+namespace NativeDialogModes
+{
+	public enum eModes
+	{
+		WEBVIEW_DIALOG_MODE,
+		FAST_APP_SWITCH_SHARE_DIALOG
+	}
+}
+public enum IOSDialogResult
+{
+	YES, NO, RATED, REMIND, DECLINED
+}
