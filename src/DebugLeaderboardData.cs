@@ -49,7 +49,7 @@ public class DebugLeaderboardData: ILeaderboardData {
 		DateTime thisWeekStart = LeaderboardManager.getWeekStart();
 		DateTime lastWeekStart = thisWeekStart.AddDays(-LeaderboardManager.getWeekLength());
 		LeaderboardSnapshot ls = new LeaderboardSnapshot(LeaderboardManager.Type.ScoreWeekly, lastWeekStart, thisWeekStart);
-		ls.addScore("current_user_id", Player.getCurrent().getLastWeekHighScore());
+		ls.addScore("current_user_id", Player.getCurrent().getLastWeekHighScore(), false);
 		NPCManager.addNPCScoresToSnapshot(ls);
 		GlobalState.leaderboardManager.recordHistoricalData(LeaderboardManager.Type.ScoreWeekly, ls);
 	}

@@ -41,7 +41,7 @@ public class Destructable : MonoBehaviour {
 		
 	}
 	
-	void Reliquish()
+	void Relinquish()
 	{
 		if(healthBar!=null)
 		{

@@ -3,7 +3,7 @@ using UnityEngine;
 public class LoadUser : LoadTask {
 
     public static bool resetOnLoad = false;
-    public static bool doLogin = false;
+    public static bool doLogin = true;
 
 	private bool started;
 

@@ -64,14 +64,13 @@ public class StoreList : MonoBehaviour {
 			header.transform.localScale = Vector3.one;
 			header.setText(name);
 			// Names are built as category, "0", entity count, key so the grid sorts entries by
-			// category and then by insertion order.
-			header.gameObject.name = categoryCount+"0"+name;
+			// category and then by insertion order; the header takes count 0.
+			header.gameObject.name = categoryCount+"00"+name;
 		}
 				
 		string[] keys = SaleItem.getAllKeys();				
 				
-		// The entity count restarts per category; the header uses no count and so sorts ahead of
-		// its entries.
+		// The entity count restarts per category at 1, so the header sorts ahead of its entries.
 		entityCount = 1;
 		
 		foreach( string key in keys)

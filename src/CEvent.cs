@@ -1,0 +1,5 @@
+/// <summary>
+/// The payload of a DataEventHandlerFunction.
+/// </summary>
+public class CEvent {
+}

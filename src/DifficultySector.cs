@@ -1,0 +1,6 @@
+/// <summary>
+/// One difficulty step of LevelData, set in the editor.
+/// </summary>
+[System.Serializable]
+public class DifficultySector {
+}
