@@ -68,15 +68,27 @@ public static class FlightScenes
 		master.generator.path = master;
 		GeneratorConfig conf = new GameObject("DefaultConfig").AddComponent<GeneratorConfig>();
 		conf.transform.parent = pathObject.transform;
-		conf.obstacleSet = obstacleSet();
 		master.generator.defaultConf = conf;
 		gs.segmentController.travelingPath = master;
 		gs.backgroundController.path = master;
 		gs.obstacleScheduler.scheduledObstacles = new Obstacle[] { friendShip(), dailyRewardShip() };
 
+		GameObject player = Object.Instantiate(Prefabs.player()) as GameObject;
+		gs.player = player.GetComponent<PlayerController>();
+		PathFollower follower = player.GetComponent<PathFollower>();
+		follower.path = master.path;
+		follower.masterPath = master;
+		follower.notifyPath = true;
+		follower.noCleanup = true;
+	}
+
+	// The prefabs the game's code reaches as constants; the first scene holds them, so they are there
+	// while the game loads.
+	public static void prefabDefines()
+	{
 		PrefabDefines defines = new GameObject("PrefabDefines").AddComponent<PrefabDefines>();
 		defines.powerups = Prefabs.powerups();
-		defines.defaultObstacles = conf.obstacleSet;
+		defines.defaultObstacles = obstacleSet();
 		defines.scoreWidget = Prefabs.scoreWidget();
 		defines.creditWidget = defines.scoreWidget;
 		defines.premiumWidget = defines.scoreWidget;
@@ -87,14 +99,6 @@ public static class FlightScenes
 		defines.rateUsDialog = Prefabs.rateUsDialog();
 		defines.facebookDialog = Prefabs.facebookDialog();
 		defines.videoRewardDialog = Prefabs.videoRewardDialog();
-
-		GameObject player = Object.Instantiate(Prefabs.player()) as GameObject;
-		gs.player = player.GetComponent<PlayerController>();
-		PathFollower follower = player.GetComponent<PathFollower>();
-		follower.path = master.path;
-		follower.masterPath = master;
-		follower.notifyPath = true;
-		follower.noCleanup = true;
 	}
 
 	static LaneLayout layout(GameObject game, Vector3[] lanes, Vector2[] adjacencies, int[] rotation)

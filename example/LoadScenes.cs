@@ -1,7 +1,8 @@
 using UnityEngine;
 
-// "GameLoad", the first scene, whose GameLoad runs the game's load tasks, and "ResultsScreen", which
-// the game loads when a run ends and which returns to "GameLoad" after a moment.
+// "GameLoad", the first scene, whose GameLoad runs the game's load tasks (with the ad manager and the
+// prefab definitions beside it), and "ResultsScreen", which the game loads when a run ends and which
+// returns to "GameLoad" after a moment.
 public static class LoadScenes
 {
 	public static void register()
@@ -12,6 +13,7 @@ public static class LoadScenes
 			load.AddComponent<GameLoader>();
 			AdManager ads = new GameObject("AdManager").AddComponent<AdManager>();
 			ads.cover = Prefabs.adCover();
+			FlightScenes.prefabDefines();
 		});
 		Engine.registerScene("ResultsScreen", delegate {
 			new GameObject("Results").AddComponent<WaitAndSwitch>();

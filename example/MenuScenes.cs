@@ -39,7 +39,6 @@ public static class MenuScenes
 		StoreMenuPromo storePromo = child(promos.gameObject, "StorePromo").AddComponent<StoreMenuPromo>();
 		storePromo.storePackage = "starter_pack";
 		promos.promos = new BaseMenuPromo[] { shipPromo, storePromo };
-		menu.AddComponent<FacebookLoginRewarder>().awardDialog = Engine.prefab("FacebookAwardDialog").AddComponent<GenericDialog>();
 		menu.AddComponent<AutomatedMenuTaskManager>();
 	}
 
@@ -117,8 +116,8 @@ public static class MenuScenes
 		child(menu, "PaintSwitcher").AddComponent<PaintingAutoSwitcher>().paintPanel = paint;
 	}
 
-	// A menu's root with the UI root its dialogs go on and the currency HUD. It sits apart from the
-	// flight, so its colliders never meet the ship's.
+	// A menu's root with the UI root its dialogs go on, the currency HUD and the Facebook login reward,
+	// paid in whichever menu is up. It sits apart from the flight, so its colliders never meet the ship's.
 	static GameObject root(string name)
 	{
 		GameObject menu = new GameObject(name);
@@ -128,6 +127,7 @@ public static class MenuScenes
 		GameHUD hud = child(menu, "HUD").AddComponent<GameHUD>();
 		hud.credits = label(hud.gameObject, "Credits");
 		hud.premium = label(hud.gameObject, "Premium");
+		menu.AddComponent<FacebookLoginRewarder>().awardDialog = Engine.prefab("FacebookAwardDialog").AddComponent<GenericDialog>();
 		return menu;
 	}
 

@@ -30,6 +30,10 @@ public static partial class Prefabs
 		Transmission transmission = Engine.prefab("Transmission", hud.transform).AddComponent<Transmission>();
 		transmission.text = Engine.prefab("Text", transmission.transform).AddComponent<UILabel>();
 		transmission.portrait = Engine.prefab("Portrait", transmission.transform).AddComponent<UISprite>();
+		Message message = Engine.prefab("Message", hud.transform).AddComponent<Message>();
+		message.text = Engine.prefab("Text", message.transform).AddComponent<UILabel>();
+		ProgressToaster toaster = Engine.prefab("Toaster", hud.transform).AddComponent<ProgressToaster>();
+		toaster.text = Engine.prefab("Text", toaster.transform).AddComponent<UILabel>();
 		GameObject pause = Engine.prefab("PauseButton", hud.transform);
 		pause.AddComponent<Pause>().sprite = pause.AddComponent<UISprite>();
 		pause.AddComponent<SuspendButton>();

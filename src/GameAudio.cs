@@ -5,8 +5,10 @@ using UnityEngine;
 /// </summary>
 public class GameAudio : MonoBehaviour {
 	
-	// Playing sound is the engine's part, and the engine stand-in has no audio output to hand the
-	// clip to.
+	// Effects follow the audio setting; a prefab without a sound passes none.
 	public static void playEffect(AudioClip clip) {
+		if(clip != null && GlobalState.audioEnabled) {
+			AudioSource.PlayClipAtPoint(clip, Vector3.zero);
+		}
 	}
 }

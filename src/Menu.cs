@@ -23,11 +23,16 @@ public class Menu : MonoBehaviour {
 	
 	void Start () {
 		loadedMenuName = menuName;
-		// Shown once, over whichever menu loads first after it was queued.
+		// Shown once, over whichever menu loads first after it was queued; otherwise the Facebook
+		// prompt gets its chance.
 		if(onLoadDialog!=null)
 		{
 			GenericDialog.show(Instantiate(onLoadDialog) as GenericDialog);
 			onLoadDialog = null;
+		}
+		else
+		{
+			FacebookRewardDialog.tryShow();
 		}
 	}
 }

@@ -9,13 +9,13 @@ public class PictureCache {
 	private static Dictionary<string, Texture> pictures = new Dictionary<string, Texture>();
 	
 	/// <summary>
-	/// Loads a picture that ships with the game; a missing one is kept as null.
+	/// Loads a picture that ships with the game.
 	/// </summary>
 	public static Texture localLoad( string path )
 	{
 		if(!pictures.ContainsKey(path))
 		{
-			pictures[path] = Resources.Load(path) as Texture;
+			pictures[path] = Resources.Load(path, typeof(Texture)) as Texture;
 		}
 		return pictures[path];
 	}

@@ -146,7 +146,7 @@ public class Spline : MonoBehaviour {
 		for(int i = 0; i < n && !moved; i++) {
 			Transform t = splineNodesArray[i].transform;
 			// Nodes placed elsewhere than under the spline are read afresh every time.
-			moved = t.parent != transform || t.localPosition != nodePositions[i] || !same(t.localRotation, nodeRotations[i]);
+			moved = !ReferenceEquals(t.parent, transform) || t.localPosition != nodePositions[i] || !same(t.localRotation, nodeRotations[i]);
 		}
 		if(moved) {
 			build();

@@ -479,7 +479,7 @@ namespace UnityEngine
 			{
 				if (!(c is Transform))
 				{
-					Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
+					Component cc = Engine.create(c.GetType());
 					cc.attach(copy);
 					copy.components.Add(cc);
 					map[c] = cc;
@@ -495,6 +495,30 @@ namespace UnityEngine
 				childCopy.transform.parentAttach(copy.transform);
 			}
 			return copy;
+		}
+
+		// A new component; as in Unity, its serialized strings and arrays start empty, not null.
+		internal static Component create(Type type)
+		{
+			Component c = (Component)Activator.CreateInstance(type, true);
+			for (Type t = type; t != typeof(Component) && t != null; t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.GetValue(c) == null && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly)
+					{
+						if (f.FieldType == typeof(string))
+						{
+							f.SetValue(c, string.Empty);
+						}
+						else if (f.FieldType.IsArray && serialized(f.FieldType))
+						{
+							f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+						}
+					}
+				}
+			}
+			return c;
 		}
 
 		// Copies what Unity serializes: public and [SerializeField] fields; private state starts fresh.
@@ -792,6 +816,12 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
+	}
+
+	public class AudioSource : Behaviour
+	{
+		// The stand-in has no sound device to hand the clip to.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}
 
 	public class AudioClip : Object

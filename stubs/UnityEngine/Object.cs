@@ -141,7 +141,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type, true);
+			Component c = Engine.create(type);
 			c.attach(this);
 			components.Add(c);
 			Engine.added(c);

@@ -1,0 +1,392 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The ship in flight: steering, pickups, obstacles and the damage they do, cargo, death and continue.
+public class ShipTests
+{
+	// Boots (back from the daily reward menu the first boot goes to) with the tutorials done, quiets
+	// the obstacle generator and clears what it placed, then taps Start. The ship flies in the centre
+	// lane of the plus layout.
+	static PlayerController fly()
+	{
+		TestGame.boot();
+		foreach (ChangeSceneButton back in Object.FindObjectsOfType<ChangeSceneButton>().Where(b => b.scene == "MainMenu"))
+		{
+			back.SendMessage("OnClick");
+		}
+		Engine.step();
+		Player p = Player.getCurrent();
+		foreach (Tutorials.Hook hook in new Tutorials.Hook[] { Tutorials.Hook.shields, Tutorials.Hook.crew, Tutorials.Hook.cargo })
+		{
+			p.setUnlock(Tutorials.getCounterKey(hook), true);
+		}
+		p.setUnlock("continue_tutorial", true);
+		ObstacleSet set = PrefabDefines.instance.defaultObstacles;
+		set.fillChance = 0;
+		set.scoreChance = 0;
+		set.additionalScoreChance = 0;
+		foreach (Obstacle o in Object.FindObjectsOfType<Obstacle>())
+		{
+			ObjectPool.Destroy(o.gameObject);
+		}
+		Object.FindObjectsOfType<StartButton>()[0].SendMessage("OnClick");
+		Engine.step();
+		return GameSceneController.find().player;
+	}
+
+	// Places a template on the path ahead of the ship as the obstacle generator does, and returns it.
+	static GameObject spawn(Obstacle template, float ahead, int lane)
+	{
+		ObstacleGenerator generator = GameSceneController.find().segmentController.getTravelingPath().generator;
+		float distance = generator.path.getDistance() + ahead;
+		Transform conf = generator.getConfAt(distance).transform;
+		generator.spawn(conf.GetComponent<GeneratorConfig>(), template, distance, lane);
+		return conf.GetChild(conf.childCount - 1).GetChild(0).gameObject;
+	}
+
+	static Obstacle obstacle(string name)
+	{
+		return PrefabDefines.instance.defaultObstacles.obstacles.First(o => o.name == name);
+	}
+
+	static T template<T>(string name) where T : Component
+	{
+		GameObject go = Engine.prefab(name);
+		go.AddComponent<PooledObject>().poolName = name;
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<Obstacle>();
+		return go.AddComponent<T>();
+	}
+
+	static void swipe(Vector3 by)
+	{
+		Vector3 start = new Vector3(360, 640, 0);
+		Engine.setMouse(start, true);
+		Engine.step();
+		Engine.setMouse(start + by, false);
+		Engine.step();
+	}
+
+	// The ship, without a shield, flies into an asteroid with its last point of hull.
+	static void crash()
+	{
+		Weapon.shootingEnabled = false;
+		GameState.maxShields = 0;
+		GameState.shieldCharge = 0;
+		GameState.health = 1;
+		spawn(obstacle("Asteroid"), 10, 0);
+		Engine.run(1f);
+	}
+
+	static ContinueButton continueButton(bool free)
+	{
+		return Object.FindObjectsOfType<ContinueDialog>().Single().GetComponentsInChildren<ContinueButton>(true).First(b => b.free == free);
+	}
+
+	[Fact]
+	public void SwipeMovesShipToTheLaneInThatDirection()
+	{
+		PlayerController player = fly();
+		LaneLayout layout = GameSceneController.find().getCurrentLayout();
+		Assert.Equal(layout.LanePosition(layout.GetDefaultLane()), player.spaceship.transform.localPosition);
+
+		swipe(new Vector3(200, 0, 0));
+		Engine.run(0.5f);
+
+		Assert.Equal(layout.LanePosition(2), player.spaceship.transform.localPosition);
+	}
+
+	[Fact]
+	public void PickupsGiveScoreCoinsAndTimedPowerups()
+	{
+		fly();
+		Obstacle[] powerups = PrefabDefines.instance.powerups;
+		spawn(powerups.First(o => o.GetComponent<Pickup>().powerupId == "score"), 5, 0);
+		spawn(powerups.First(o => o.GetComponent<Pickup>().powerupId == "damage"), 10, 0);
+		spawn(PrefabDefines.instance.defaultObstacles.scorePickups[0], 15, 0);
+		Engine.run(1.5f);
+
+		Assert.True(GameState.isPowerupActive("score"));
+		Assert.True(GameState.isBonusActive(Powerup.Type.ExtraDamage));
+		Assert.Equal(3, GameState.getCoins());
+		Assert.Equal(GameState.applyScoreMultiplier(10), GameState.getScore());
+		Assert.Equal(Loc.t("gunner_use_powerup"), Object.FindObjectsOfType<Transmission>().Single().text.text);
+
+		Engine.run(Powerup.get("score").getPlayerDuration(Player.getCurrent()));
+		Assert.False(GameState.isPowerupActive("score"));
+		Assert.False(GameState.isBonusActive(Powerup.Type.Score));
+	}
+
+	[Fact]
+	public void WeaponShootsDestructableWithHealthBarUntilItExplodes()
+	{
+		fly();
+		GameObject asteroid = spawn(obstacle("Asteroid"), 20, 0);
+		Engine.run(0.1f);
+		Assert.Equal(2f / 3f, Object.FindObjectsOfType<HealthBar>().Single().bar.fillAmount, 3);
+
+		Engine.run(1.2f);
+		Assert.False(asteroid.activeSelf);
+		Assert.Empty(Object.FindObjectsOfType<HealthBar>());
+		int shown = GameState.applyScoreMultiplier(50);
+		Assert.Equal(shown, GameState.getScore());
+		Assert.Equal("+" + shown, Object.FindObjectsOfType<ScoreWidget>().Single().label.text);
+		Assert.Single(Object.FindObjectsOfType<Effect>());
+		Assert.Equal(1, GameState.getCounter(CounterJob.Type.destroy_asteroids));
+
+		Engine.run(2f);
+		Assert.Empty(Object.FindObjectsOfType<Effect>());
+		Assert.Empty(Object.FindObjectsOfType<ScoreWidget>());
+	}
+
+	[Fact]
+	public void WeaponLeavesTargetsInOtherLanesAlone()
+	{
+		fly();
+		spawn(obstacle("Asteroid"), 20, 2);
+		Engine.run(1f);
+		Assert.Empty(Object.FindObjectsOfType<HealthBar>());
+		Assert.Equal(0, GameState.getScore());
+	}
+
+	[Fact]
+	public void UnloadedSegmentTakesBackTheHealthBarsOfItsDestructables()
+	{
+		fly();
+		spawn(obstacle("Asteroid"), 20, 0);
+		Engine.run(0.1f);
+		Assert.Single(Object.FindObjectsOfType<HealthBar>());
+
+		GameSceneController.find().segmentController.getTravelingPath().cleanup();
+		Assert.Empty(Object.FindObjectsOfType<HealthBar>());
+	}
+
+	[Fact]
+	public void CrashSpendsShieldThenHullAndBlowsObstacleUp()
+	{
+		fly();
+		Weapon.shootingEnabled = false;
+		GameObject asteroid = spawn(obstacle("Asteroid"), 10, 0);
+		Engine.run(1f);
+		Assert.False(asteroid.activeSelf);
+		Assert.Equal(0f, GameState.shieldCharge);
+		Assert.Equal(GameState.maxHealth, GameState.health);
+
+		spawn(obstacle("Asteroid"), 10, 0);
+		Engine.run(1f);
+		Assert.Equal(GameState.maxHealth - 1, GameState.health);
+	}
+
+	[Fact]
+	public void ShieldAbsorbsWhatItHoldsAndRechargesOnlyAfterTheDelay()
+	{
+		PlayerController player = fly();
+		GameState.shieldCharge = 0.5f;
+		player.spaceship.doDamage(obstacle("Asteroid"));
+		Assert.Equal(0f, GameState.shieldCharge);
+		Assert.Equal(GameState.maxHealth - 0.5f, GameState.health);
+
+		Engine.run(GameState.shieldDelay - 0.1f);
+		Assert.Equal(0f, GameState.shieldCharge);
+		Engine.run(0.5f);
+		Assert.True(GameState.shieldCharge > 0f);
+	}
+
+	[Fact]
+	public void MineArmsAsTheShipNearsAndHurtsItWithinRange()
+	{
+		fly();
+		Weapon.shootingEnabled = false;
+		GameObject mine = spawn(obstacle("Mine"), 28, 2);
+		Engine.run(1.9f);
+		Assert.True(mine.activeSelf);
+
+		Engine.run(0.3f);
+		Assert.False(mine.activeSelf);
+		Assert.Equal(0f, GameState.shieldCharge);
+		Assert.Single(Object.FindObjectsOfType<Effect>());
+	}
+
+	[Fact]
+	public void MeteorsAndPathedObstaclesMoveOnlyOnceTheShipIsNear()
+	{
+		fly();
+		Weapon.shootingEnabled = false;
+		GameObject meteor = spawn(obstacle("Meteor"), 50, 2);
+		PathedObstacle pathedTemplate = template<PathedObstacle>("Pathed");
+		pathedTemplate.gameObject.AddComponent<AutoTrigger>();
+		pathedTemplate.speed = -10;
+		Transform pathed = spawn(pathedTemplate.GetComponent<Obstacle>(), 50, 4).transform.parent;
+		Engine.step();
+		Vector3 meteorStart = meteor.transform.localPosition;
+		Vector3 pathedStart = pathed.position;
+
+		Engine.run(1f);
+		Assert.Equal(meteorStart, meteor.transform.localPosition);
+		Assert.Equal(pathedStart, pathed.position);
+
+		Engine.run(0.7f);
+		Assert.True(meteor.transform.localPosition.z < meteorStart.z);
+		Assert.True(Vector3.Distance(pathedStart, pathed.position) > 1f);
+	}
+
+	[Fact]
+	public void EnemyFireHitsTheShip()
+	{
+		fly();
+		Weapon.shootingEnabled = false;
+		EnemyProjectile shot = template<EnemyProjectile>("Shot");
+		shot.hitEffect = Prefabs.explosion();
+		AutoTrigger gunship = template<AutoTrigger>("Gunship");
+		EnemyWeapon gun = Engine.prefab("Gun", gunship.transform).AddComponent<EnemyWeapon>();
+		gun.projectile = shot.GetComponent<PooledObject>();
+		gun.shots = 1;
+		spawn(gunship.GetComponent<Obstacle>(), 20, 0);
+		Engine.run(1.2f);
+
+		Assert.Equal(0f, GameState.shieldCharge);
+		Assert.Empty(Object.FindObjectsOfType<EnemyProjectile>());
+		Assert.Single(Object.FindObjectsOfType<Effect>());
+	}
+
+	[Fact]
+	public void CarrierDropsCrateThatGoesIntoTheHoldAndIsSoldWhenTheFlightEnds()
+	{
+		fly();
+		Weapon.shootingEnabled = false;
+		GameObject carrier = spawn(GameSceneController.find().obstacleScheduler.scheduledObstacles[0], 40, 2);
+		CargoCrate crate = carrier.GetComponentsInChildren<CargoCrate>(true).Single();
+		carrier.SendMessage("DoCrash");
+		Assert.Equal(GameSceneController.find().segmentController.getTravelingPath().transform, crate.transform.parent);
+		Assert.True(crate.halo.activeSelf);
+
+		swipe(new Vector3(200, 0, 0));
+		Engine.run(3f);
+		Assert.False(crate.gameObject.activeSelf);
+		int coins = GameState.getCoins();
+
+		GameSceneController.find().endGame();
+		Assert.Equal(coins + crate.getValue(), GameState.getCoins());
+		Assert.Equal(1, GameState.getCounter(CounterJob.Type.deliver_cargo));
+		Engine.step();
+		Assert.Single(Object.FindObjectsOfType<CargoSellEffect>());
+	}
+
+	[Fact]
+	public void FullHoldLeavesCratesInTheWorldWithTheirHalo()
+	{
+		fly();
+		Obstacle crate = PrefabDefines.instance.defaultObstacles.cargoCrates[0];
+		spawn(crate, 5, 0);
+		spawn(crate, 10, 0);
+		GameObject third = spawn(crate, 15, 0);
+		Engine.run(1.5f);
+
+		Assert.Equal(2f, GameState.maxCargo);
+		Assert.True(third.activeSelf);
+		Assert.True(third.GetComponent<CargoCrate>().halo.activeSelf);
+		Assert.Single(Object.FindObjectsOfType<CargoCrate>());
+	}
+
+	[Fact]
+	public void PaidContinueRestoresTheDisabledShip()
+	{
+		PlayerController player = fly();
+		crash();
+		Assert.False(GameState.alive);
+		Assert.False(player.spaceship.model.activeSelf);
+		Assert.False(TouchControls.swipeEnabled);
+
+		Engine.run(2.5f);
+		int premium = Player.getCurrent().getPremium();
+		continueButton(false).SendMessage("OnClick");
+		Engine.step();
+
+		Assert.True(GameState.alive);
+		Assert.Equal(GameState.maxHealth, GameState.health);
+		Assert.True(player.spaceship.model.activeSelf);
+		Assert.True(TouchControls.swipeEnabled);
+		Assert.Equal(premium - 10, Player.getCurrent().getPremium());
+		Assert.Equal(1, GameState.getCounter(CounterJob.Type.use_continue));
+		Assert.Empty(Object.FindObjectsOfType<ContinueDialog>());
+	}
+
+	[Fact]
+	public void PaidContinueWithoutPremiumLeavesTheShipDisabled()
+	{
+		fly();
+		Player.getCurrent().setPremium(0);
+		crash();
+		Engine.run(2.5f);
+		continueButton(false).SendMessage("OnClick");
+		Engine.step();
+
+		Assert.False(GameState.alive);
+		Assert.Single(Object.FindObjectsOfType<ContinueDialog>());
+	}
+
+	[Fact]
+	public void WatchedVideoGivesAFreeContinue()
+	{
+		fly();
+		crash();
+		Engine.run(2.5f);
+		int premium = Player.getCurrent().getPremium();
+		Object.FindObjectsOfType<WatchToContinueButton>().Single().SendMessage("OnClick");
+		Engine.run(0.5f);
+		continueButton(true).SendMessage("OnClick");
+		Engine.step();
+
+		Assert.True(GameState.alive);
+		Assert.Equal(premium, Player.getCurrent().getPremium());
+		Assert.False(GameState.canFreeContinue());
+	}
+
+	[Fact]
+	public void CountdownRunningOutEndsTheRunInTheResultsScene()
+	{
+		fly();
+		Player p = Player.getCurrent();
+		int credits = p.getCredits();
+		crash();
+		int score = GameState.getScore();
+		for (int frame = 0; Application.loadedLevelName != "ResultsScreen"; frame++)
+		{
+			Assert.True(frame < 60 * 20, "the results scene was not reached");
+			Engine.step();
+		}
+
+		Assert.Equal(1, p.getCounter("flight_count"));
+		Assert.Equal(credits + GameState.getCoinsFinal(), p.getCredits());
+		Assert.Equal(score, p.getHighScore());
+		Assert.Equal((int)GameState.distance, p.getFarthestDistance());
+		Assert.Equal(GameState.distance, p.getDailyDistance());
+	}
+
+	[Fact]
+	public void ResultsKeepTheBetterHighScore()
+	{
+		fly();
+		Player.getCurrent().setHighScore(1000000);
+		GameState.addScore(10);
+		GameSceneController.find().endGame();
+		Assert.Equal(1000000, Player.getCurrent().getHighScore());
+	}
+
+	[Fact]
+	public void SuspendingTheAppPausesTheFlightAndThePauseButtonResumesIt()
+	{
+		fly();
+		Engine.pause(true);
+		Engine.pause(false);
+		Engine.step();
+		float distance = GameState.distance;
+		Engine.run(1f);
+		Assert.Equal(distance, GameState.distance);
+
+		Object.FindObjectsOfType<Pause>().Single().SendMessage("OnClick");
+		Engine.run(0.5f);
+		Assert.True(GameState.distance > distance);
+	}
+}
