@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// "Main", the flight scene (the game's controllers, lane layouts, the master path with its obstacle
+// "Main", the flight scene (the game's controllers, a lane layout, the master path with its obstacle
 // generator, the player), and the segment scenes that the segment data names. Blank placeholders:
 // obstacles are templates (Engine.prefab) with a box collider and one plain material.
 public static class FlightScenes
@@ -51,15 +51,13 @@ public static class FlightScenes
 		gs.backgroundController = game.AddComponent<BackgroundController>();
 		gs.inGameMusic = Prefabs.music();
 		gs.continueDialog = Prefabs.continueDialog();
-		// A plus of five lanes turning a quarter at a time, and a row of three.
-		gs.laneLayouts = new LaneLayout[] {
-			layout(game, new Vector3[] { Vector3.zero, new Vector3(0, 3, 0), new Vector3(3, 0, 0), new Vector3(0, -3, 0), new Vector3(-3, 0, 0) },
-				new Vector2[] { new Vector2(0, 1), new Vector2(0, 2), new Vector2(0, 3), new Vector2(0, 4), new Vector2(1, 2), new Vector2(2, 3), new Vector2(3, 4), new Vector2(4, 1) },
-				new int[] { 0, 2, 3, 4, 1 }),
-			layout(game, new Vector3[] { new Vector3(-3, 0, 0), Vector3.zero, new Vector3(3, 0, 0) },
-				new Vector2[] { new Vector2(0, 1), new Vector2(1, 2) }, new int[] { 2, 1, 0 })
-		};
-		gs.laneLayouts[1].defaultLane = 1;
+		// A plus of five lanes turning a quarter at a time.
+		LaneLayout layout = new GameObject("LaneLayout").AddComponent<LaneLayout>();
+		layout.transform.parent = game.transform;
+		layout.lanes = new Vector3[] { Vector3.zero, new Vector3(0, 3, 0), new Vector3(3, 0, 0), new Vector3(0, -3, 0), new Vector3(-3, 0, 0) };
+		layout.adjacencies = new Vector2[] { new Vector2(0, 1), new Vector2(0, 2), new Vector2(0, 3), new Vector2(0, 4), new Vector2(1, 2), new Vector2(2, 3), new Vector2(3, 4), new Vector2(4, 1) };
+		layout.rotation = new int[] { 0, 2, 3, 4, 1 };
+		gs.laneLayouts = new LaneLayout[] { layout };
 
 		GameObject pathObject = new GameObject("MasterPath");
 		MasterPath master = pathObject.AddComponent<MasterPath>();
@@ -73,13 +71,7 @@ public static class FlightScenes
 		gs.backgroundController.path = master;
 		gs.obstacleScheduler.scheduledObstacles = new Obstacle[] { friendShip(), dailyRewardShip() };
 
-		GameObject player = Object.Instantiate(Prefabs.player()) as GameObject;
-		gs.player = player.GetComponent<PlayerController>();
-		PathFollower follower = player.GetComponent<PathFollower>();
-		follower.path = master.path;
-		follower.masterPath = master;
-		follower.notifyPath = true;
-		follower.noCleanup = true;
+		Object.Instantiate(Prefabs.player());
 	}
 
 	// The prefabs the game's code reaches as constants; the first scene holds them, so they are there
@@ -90,8 +82,6 @@ public static class FlightScenes
 		defines.powerups = Prefabs.powerups();
 		defines.defaultObstacles = obstacleSet();
 		defines.scoreWidget = Prefabs.scoreWidget();
-		defines.creditWidget = defines.scoreWidget;
-		defines.premiumWidget = defines.scoreWidget;
 		defines.destructableHealthBar = Prefabs.healthBar();
 		defines.crewDialog = Prefabs.crewDialog();
 		defines.impulseBuyDialog = Prefabs.impulseBuyDialog();
@@ -99,16 +89,6 @@ public static class FlightScenes
 		defines.rateUsDialog = Prefabs.rateUsDialog();
 		defines.facebookDialog = Prefabs.facebookDialog();
 		defines.videoRewardDialog = Prefabs.videoRewardDialog();
-	}
-
-	static LaneLayout layout(GameObject game, Vector3[] lanes, Vector2[] adjacencies, int[] rotation)
-	{
-		LaneLayout layout = new GameObject("LaneLayout").AddComponent<LaneLayout>();
-		layout.transform.parent = game.transform;
-		layout.lanes = lanes;
-		layout.adjacencies = adjacencies;
-		layout.rotation = rotation;
-		return layout;
 	}
 
 	// A segment scene: its LevelSegment, and a path through the nodes that carries the config.

@@ -9,9 +9,7 @@ public class Constants {
 	private static JSONObject values;
 
 	private static JSONObject getValues() {
-		// The rest of the data loads with the constants: the first player needs both.
 		if (values == null) {
-			GameData.load();
 			values = GameData.readFile(FILE);
 		}
 		return values;

@@ -8,7 +8,7 @@ public class ContinueButton : MonoBehaviour {
 	public ContinueDialog continueDialog;
 	public bool free;
 	
-	public void OnClick() {
+	void OnClick() {
 		bool continued = free ? GameState.doFreeContinue() : GameState.doContinue();
 		if(continued) {
 			continueDialog.doContinue();

@@ -22,18 +22,15 @@ public class GameData {
 	}
 
 	/// <summary>
-	/// Loads on first use, so data asked for before GameLoader runs is still there. Returns null for
-	/// a missing key.
+	/// Returns null for a missing key.
 	/// </summary>
 	public static GameData getData(string type, string key) {
-		load();
 		GameData entry;
 		data[type].TryGetValue(key, out entry);
 		return entry;
 	}
 
 	public static string[] getKeys(string type) {
-		load();
 		return new List<string>(data[type].Keys).ToArray();
 	}
 

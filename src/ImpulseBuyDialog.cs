@@ -5,11 +5,9 @@ using UnityEngine;
 /// </summary>
 public class ImpulseBuyDialog : GenericDialog {
 	
-	public string storeScene = "StoreMenu";
-	
 	protected override void OnClick()
 	{
 		close();
-		ChangeSceneButton.changeScene(storeScene);
+		ChangeSceneButton.changeScene("StoreMenu");
 	}
 }

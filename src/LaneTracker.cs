@@ -12,14 +12,11 @@ public class LaneTracker {
 		public EntryType type;
 		public float from;
 		public float to;
-		public string label;
 	}
 
-	private string name;
 	private List<Entry> entries = new List<Entry>();
 
 	public LaneTracker(string trackerName) {
-		name = trackerName;
 	}
 
 	/// <summary>
@@ -40,7 +37,6 @@ public class LaneTracker {
 		e.type = type;
 		e.from = from;
 		e.to = to;
-		e.label = label;
 		entries.Add(e);
 	}
 }

@@ -54,7 +54,6 @@ public class SocialUser {
 		Player p = Player.getCurrent();
 		current = new SocialUser();
 		current.id = CURRENT_ID;
-		current.firstName = "You";
 		current.setScore(LeaderboardManager.Type.Score, p.getHighScore());
 		current.setScore(LeaderboardManager.Type.ScoreWeekly, p.getThisWeekHighScore());
 		current.setScore(LeaderboardManager.Type.Distance, p.getFarthestDistance());

@@ -32,27 +32,13 @@ public class UIGrid : MonoBehaviour {
 }
 
 /// <summary>
-/// Runs tweenFactor from 0 to 1 over duration once played; there is nothing to animate.
+/// There is nothing to animate.
 /// </summary>
 public class UITweener : MonoBehaviour {
-	public float duration = 1f;
-	public float tweenFactor;
-	private bool playing;
-	
 	public void Reset() {
-		tweenFactor = 0f;
-		playing = false;
 	}
 	
 	public void PlayForward() {
-		playing = true;
-	}
-	
-	void Update() {
-		if(playing) {
-			tweenFactor = Mathf.Min(1f, tweenFactor + Time.deltaTime / duration);
-			playing = tweenFactor < 1f;
-		}
 	}
 }
 

@@ -115,33 +115,17 @@ public class GPGManager {
 
 /// <summary>
 /// A device without a Google account, so signing in fails, unless a test sets one. The licence
-/// check made at init always fails. Scores and achievements sent while signed in are kept.
+/// check made at init always fails.
 /// </summary>
 public class PlayGameServices {
 	private static string account;
 	private static bool signedIn;
-	private static Dictionary<string, List<long>> scores = new Dictionary<string, List<long>>();
-	private static List<string> achievements = new List<string>();
 	
 	/// <summary>
 	/// Test only: the device has this account to sign in with.
 	/// </summary>
 	public static void setDeviceAccount(string playerId) {
 		account = playerId;
-	}
-	
-	/// <summary>
-	/// Test only: the scores submitted to a leaderboard, oldest first.
-	/// </summary>
-	public static List<long> getSubmittedScores(string leaderboardId) {
-		return scores.ContainsKey(leaderboardId) ? scores[leaderboardId] : new List<long>();
-	}
-	
-	/// <summary>
-	/// Test only: the achievements unlocked, in order.
-	/// </summary>
-	public static List<string> getUnlockedAchievements() {
-		return achievements;
 	}
 	
 	public static void init(string clientId, params bool[] options) {
@@ -171,12 +155,6 @@ public class PlayGameServices {
 	}
 	
 	public static void submitScore(string leaderboardId, long score) {
-		if(signedIn) {
-			if(!scores.ContainsKey(leaderboardId)) {
-				scores[leaderboardId] = new List<long>();
-			}
-			scores[leaderboardId].Add(score);
-		}
 	}
 	
 	public static void showLeaderboards() {
@@ -188,21 +166,17 @@ public class PlayGameServices {
 	}
 	
 	public static void unlockAchievement(string achievementId, bool showsCompletionNotification) {
-		if(signedIn && !achievements.Contains(achievementId)) {
-			achievements.Add(achievementId);
-		}
 	}
 }
 
 /// <summary>
-/// Keeps the ids of the notifications cancelled; allCancelled counts cancelAllNotifications calls.
+/// Records the notifications cancelled: an id each, -1 for all of them.
 /// </summary>
 public class EtceteraAndroid {
-	public static int allCancelled;
 	public static List<int> cancelled = new List<int>();
 	
 	public static void cancelAllNotifications() {
-		allCancelled++;
+		cancelled.Add(-1);
 	}
 	
 	public static void cancelNotification(int id) {

@@ -7,20 +7,6 @@ using Xunit;
 // the leaderboard data, on a player booted the way the game starts.
 public class DataTests
 {
-	// The app started again on the save the last run left.
-	static void reboot()
-	{
-		string save = Engine.persistentDataPath;
-		TestGame.restart();
-		Engine.persistentDataPath = save;
-		Application.LoadLevel("GameLoad");
-		for (int frame = 0; Menu.loadedMenuName != "MainMenu"; frame++)
-		{
-			Assert.True(frame < 60 * 30, "the main menu was not reached");
-			Engine.step();
-		}
-	}
-
 	[Fact]
 	public void progressIsSavedAndRestoredAcrossARestart()
 	{
@@ -33,7 +19,7 @@ public class DataTests
 		p.markLastFlightTime();
 		User.getCurrent().persist();
 
-		reboot();
+		TestGame.reboot();
 		Player q = Player.getCurrent();
 		Assert.NotSame(p, q);
 		Assert.Equal(500, q.getCredits());
@@ -74,6 +60,7 @@ public class DataTests
 	public void aSaveMissingFieldsLoadsDefaults()
 	{
 		TestGame.restart();
+		GameData.load();
 		Player p = new Player();
 		p.fromJSON("{\"credits\": 3}");
 		Assert.Equal(3, p.getCredits());
@@ -118,6 +105,7 @@ public class DataTests
 	public void skipCostFallsWithProgressAndCannotBeFree()
 	{
 		TestGame.restart();
+		GameData.load();
 		Player p = Player.getCurrent();
 		Job job = Job.get("credits_500");
 		job.playerSetProgress(p, 175);
@@ -137,6 +125,7 @@ public class DataTests
 	public void aMetagameJobWithNothingLeftToBuyCompletesItself()
 	{
 		TestGame.restart();
+		GameData.load();
 		Player p = Player.getCurrent();
 		p.addActiveJob("buy_ship");
 		Assert.False(Job.get("buy_ship").playerTryComplete(p));
@@ -173,6 +162,7 @@ public class DataTests
 	public void aMissedDayPaysThePendingRewardAndRestartsTheStreak()
 	{
 		TestGame.restart();
+		GameData.load();
 		Player p = Player.getCurrent();
 		p.markLastFlightTime();
 		DailyRewarder.updateRewards();
@@ -259,6 +249,7 @@ public class DataTests
 	public void multipliersAndCrewShapeTheRun()
 	{
 		TestGame.restart();
+		GameData.load();
 		Player p = Player.getCurrent();
 		GameState.reset();
 		Assert.Equal(1f, GameState.scoreMultiplier);

@@ -6,30 +6,14 @@ using Xunit;
 // of lane reservations, workers and scheduled obstacles that they rest on.
 public class FlightTests
 {
-	// Taps the main menu's Start button. The first start of a day shows the daily reward menu, whose
-	// back button leads to the main menu.
-	static GameSceneController tapStart()
-	{
-		if (Object.FindObjectsOfType<StartButton>().Length == 0)
-		{
-			foreach (ChangeSceneButton button in Object.FindObjectsOfType<ChangeSceneButton>())
-			{
-				if (button.scene == "MainMenu")
-				{
-					button.SendMessage("OnClick");
-				}
-			}
-		}
-		Object.FindObjectsOfType<StartButton>()[0].SendMessage("OnClick");
-		return GameSceneController.find();
-	}
-
 	[Fact]
 	public void aFlightFromTheStartButtonGeneratesPathAheadOfTheShip()
 	{
 		TestGame.boot();
+		TestGame.backToMainMenu();
 		Player.getCurrent().setUnlock(Tutorials.getCounterKey(Tutorials.Hook.cargo), true);
-		GameSceneController gs = tapStart();
+		Object.FindObjectsOfType<StartButton>()[0].SendMessage("OnClick");
+		GameSceneController gs = GameSceneController.find();
 		MasterPath path = gs.segmentController.getTravelingPath();
 		HashSet<string> seen = new HashSet<string>();
 		for (int frame = 1; frame <= 60 * 45; frame++)
@@ -61,6 +45,7 @@ public class FlightTests
 	public void zoneColoursAndEffectsFollowTheBackdrop()
 	{
 		TestGame.boot();
+		TestGame.backToMainMenu();
 		Application.LoadLevelAdditive("Segment1");
 		Engine.step();
 		Application.LoadLevelAdditive("Segment2");
@@ -81,7 +66,7 @@ public class FlightTests
 		Assert.Equal(1f, fade.renderer.materials[0].color.a);
 
 		// Segments and clutter made after the change come in the new zone too.
-		tapStart();
+		Object.FindObjectsOfType<StartButton>()[0].SendMessage("OnClick");
 		for (int frame = 0; frame < 60 * 20; frame++)
 		{
 			GameState.health = GameState.maxHealth;

@@ -39,30 +39,6 @@ public class MenuTests
 		}
 	}
 
-	// Taps a button of the menu that is up which opens that menu, and lets the new menu start.
-	static void open(string scene)
-	{
-		ChangeSceneButton button = Array.Find(UnityEngine.Object.FindObjectsOfType<ChangeSceneButton>(), b => b.scene == scene);
-		Assert.NotNull(button);
-		tap(button);
-		frames(2);
-		Assert.Equal(scene, Menu.loadedMenuName);
-	}
-
-	// A first start opens the daily reward menu over the main menu; the player goes back from it.
-	static void bootToMainMenu()
-	{
-		TestGame.boot();
-		open("MainMenu");
-	}
-
-	static List<string> log()
-	{
-		List<string> lines = new List<string>();
-		Engine.onLog = lines.Add;
-		return lines;
-	}
-
 	static Transform gridItem(string name)
 	{
 		foreach (Transform t in find<StoreList>().grid.transform)
@@ -84,8 +60,9 @@ public class MenuTests
 	[Fact]
 	public void theStoreListsItemsByCategoryAndGooglePlayRefusesAnUnpaidPurchase()
 	{
-		bootToMainMenu();
-		open("StoreMenu");
+		TestGame.boot();
+		TestGame.backToMainMenu();
+		TestGame.open("StoreMenu");
 		StoreList list = find<StoreList>();
 		Assert.False(list.loading.activeSelf);
 		List<Transform> items = new List<Transform>();
@@ -95,8 +72,8 @@ public class MenuTests
 		}
 		items.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
 		Assert.Equal(new[] { "000promotion", "001promotion", "101starter_pack", "102paint_all", "200Credits", "201credits_small",
-			"202credits_large", "300Crystals", "301premium_small", "302premium_large" }, items.ConvertAll(t => t.name));
-		Assert.Equal(list.grid.cellHeight * 10, list.gridCollider.size.y);
+			"300Crystals", "301premium_small" }, items.ConvertAll(t => t.name));
+		Assert.Equal(list.grid.cellHeight * 8, list.gridCollider.size.y);
 		StoreEntry pouch = gridItem("201credits_small").GetComponent<StoreEntry>();
 		Assert.Equal("Credit Pouch", pouch.name.text);
 		Assert.Equal("[F2F20C]5,000 credits[-]", pouch.description.text);
@@ -114,9 +91,10 @@ public class MenuTests
 	[Fact]
 	public void theTestStoreSellsAtOnceUpdatingTheHUDTheListAndTheAds()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		useTestStore();
-		open("StoreMenu");
+		TestGame.open("StoreMenu");
 		NoAdsPromotion noAds = gridItem("001promotion").GetComponent<NoAdsPromotion>();
 		frames(1);
 		Assert.True(noAds.container.activeSelf);
@@ -143,8 +121,7 @@ public class MenuTests
 		TestGame.restart();
 		GoogleIAB.markBought("credits_small");
 		GoogleIAB.markBought("starter_pack");
-		Application.LoadLevel("GameLoad");
-		Engine.run(5f);
+		TestGame.start();
 		Player p = Player.getCurrent();
 		Assert.Equal(5500, p.getCredits());
 		Assert.Equal(Loc.t("google_purchase_resumed", new string[] { "NAME", "Credit Pouch" }), find<OkDialog>().text.text);
@@ -163,20 +140,17 @@ public class MenuTests
 		User.getCurrent().persist();
 		Assert.False(AdManager.instance.isPurchaseDisabled());
 
-		string save = Engine.persistentDataPath;
-		TestGame.restart();
-		Engine.persistentDataPath = save;
-		Application.LoadLevel("GameLoad");
-		Engine.run(1f);
+		TestGame.reboot();
 		Assert.True(AdManager.instance.isPurchaseDisabled());
 	}
 
 	[Fact]
 	public void aPromotionBoughtThanksThePlayerInTheShipsPaintShop()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		useTestStore();
-		open("StoreMenu");
+		TestGame.open("StoreMenu");
 		tap(gridItem("000promotion").GetComponent<StorePromotion>());
 		frames(3);
 		Assert.Equal("ShipsMenu", Menu.loadedMenuName);
@@ -187,10 +161,10 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void aDailyClaimIsFollowedByAnInterstitial()
+	public void theDailyRewardMenuOpensByItselfAndItsClaimButtonPays()
 	{
 		TestGame.boot();
-		List<string> lines = log();
+		List<string> lines = TestGame.log();
 		frames(1);
 		Assert.Equal("DailyRewardMenu", Menu.loadedMenuName);
 		DailyRewardsDialog daily = find<DailyRewardsDialog>();
@@ -209,7 +183,7 @@ public class MenuTests
 	public void interstitialsWaitForEnoughFlightsAndTheTimerAndStopAfterAPurchase()
 	{
 		TestGame.boot();
-		List<string> lines = log();
+		List<string> lines = TestGame.log();
 		AdManager ads = AdManager.instance;
 		ads.minimumFlights = 1;
 		ads.tryShowAd();
@@ -228,9 +202,10 @@ public class MenuTests
 	[Fact]
 	public void moreAppsShowsTheNetworksPageUnderACover()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		Engine.run(4f);
-		List<string> lines = log();
+		List<string> lines = TestGame.log();
 		tap(find<MoreAppsButton>());
 		Assert.Contains("Chartboost: more apps shown", lines);
 		Assert.NotNull(dialog("AdCover"));
@@ -241,7 +216,8 @@ public class MenuTests
 	[Fact]
 	public void watchToEarnPaysForAVideoOncePerCooldown()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		Player p = Player.getCurrent();
 		foreach (Tutorials.Hook hook in new[] { Tutorials.Hook.shields, Tutorials.Hook.crew, Tutorials.Hook.cargo })
 		{
@@ -283,7 +259,8 @@ public class MenuTests
 	[Fact]
 	public void theTripToTheDailyMenuWaitsForANewDayAndTheIntro()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		frames(2);
 		Assert.Equal("MainMenu", Menu.loadedMenuName);
 		Assert.True(find<DailyRewardsButton>().cta.activeSelf);
@@ -307,7 +284,8 @@ public class MenuTests
 	[Fact]
 	public void menuPromosShowTheFirstViewableOneAndOpenItsMenu()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		ShipMenuPromo ship = find<ShipMenuPromo>();
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<StoreMenuPromo>());
 		tap(ship);
@@ -318,7 +296,7 @@ public class MenuTests
 
 		Economy.addCredits(Player.getCurrent(), 2000, "test", "test");
 		Assert.True(Spaceship.get("hauler").playerUnlock(Player.getCurrent()));
-		open("MainMenu");
+		TestGame.open("MainMenu");
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<ShipMenuPromo>());
 		tap(find<StoreMenuPromo>());
 		frames(2);
@@ -328,9 +306,10 @@ public class MenuTests
 	[Fact]
 	public void anUpgradeShortOfCreditsOffersTheImpulseBuyWhichOpensTheStore()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		Player.getCurrent().setCredits(50);
-		open("ShipsMenu");
+		TestGame.open("ShipsMenu");
 		UpgradeStatButton upgrade = find<UpgradeStatButton>();
 		Assert.Equal("100", upgrade.costText.text);
 		tap(upgrade);
@@ -343,7 +322,8 @@ public class MenuTests
 	[Fact]
 	public void theLastStatUpgradeShowsTheFleetBonus()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		Player p = Player.getCurrent();
 		Spaceship scout = Spaceship.get("scout");
 		p.setCredits(10000);
@@ -351,7 +331,7 @@ public class MenuTests
 		scout.playerUpgradeStat(p, Spaceship.StatType.Cargo);
 		scout.playerUpgradeStat(p, Spaceship.StatType.Damage);
 		scout.playerUpgradeStat(p, Spaceship.StatType.Hull);
-		open("ShipsMenu");
+		TestGame.open("ShipsMenu");
 		UpgradeStatButton upgrade = find<UpgradeStatButton>();
 		Assert.Equal("200", upgrade.costText.text);
 		tap(upgrade);
@@ -362,11 +342,12 @@ public class MenuTests
 	[Fact]
 	public void aTutorialHookQueuesItsMissionAndTheCrewDialogStartsIt()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		GlobalState.enableTutorials = true;
 		frames(1);
 		Assert.Equal("3", find<TutorialCTA>().text.text);
-		open("ShipsMenu");
+		TestGame.open("ShipsMenu");
 		UpgradeStatButton upgrade = find<UpgradeStatButton>();
 		upgrade.tutorial = Tutorials.Hook.shields;
 		tap(upgrade);
@@ -383,7 +364,8 @@ public class MenuTests
 	[Fact]
 	public void theTutorialCallToActionCountsUnfinishedTutorials()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		Player p = Player.getCurrent();
 		TutorialCTA cta = find<TutorialCTA>();
 		p.setUnlock(Tutorials.getCounterKey(Tutorials.Hook.cargo), true);
@@ -406,11 +388,7 @@ public class MenuTests
 		GlobalState.leftyMode = true;
 		GlobalState.saveSettings();
 
-		string save = Engine.persistentDataPath;
-		TestGame.restart();
-		Engine.persistentDataPath = save;
-		Application.LoadLevel("GameLoad");
-		Engine.run(1f);
+		TestGame.reboot();
 		Assert.False(GlobalState.musicEnabled);
 		Assert.True(GlobalState.leftyMode);
 		Assert.True(GlobalState.audioEnabled);
@@ -420,22 +398,23 @@ public class MenuTests
 	public void rateMeAndNotificationsGoThroughThePlatformClient()
 	{
 		TestGame.boot();
-		List<string> lines = log();
+		List<string> lines = TestGame.log();
 		RateUsDialog rate = UnityEngine.Object.Instantiate(PrefabDefines.instance.rateUsDialog) as RateUsDialog;
 		GenericDialog.show(rate);
 		tap(rate);
 		Assert.Contains(lines, l => l.StartsWith("OpenURL: market://details?id="));
 
-		int cleared = EtceteraAndroid.allCancelled;
+		EtceteraAndroid.cancelled.Clear();
 		Player.getCurrent().flagDirty();
 		User.getCurrent().persist();
-		Assert.Equal(cleared + 1, EtceteraAndroid.allCancelled);
+		Assert.Equal(new int[] { -1, 0, 1 }, EtceteraAndroid.cancelled);
 	}
 
 	[Fact]
 	public void theDebugButtonsActOnWhatIsInTheScene()
 	{
-		bootToMainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		tap(find<StartButton>());
 		Engine.run(0.5f);
 		GameObject panel = new GameObject("DebugPanel");

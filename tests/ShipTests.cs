@@ -5,17 +5,12 @@ using Xunit;
 // The ship in flight: steering, pickups, obstacles and the damage they do, cargo, death and continue.
 public class ShipTests
 {
-	// Boots (back from the daily reward menu the first boot goes to) with the tutorials done, quiets
-	// the obstacle generator and clears what it placed, then taps Start. The ship flies in the centre
-	// lane of the plus layout.
+	// Boots to the main menu with the tutorials done, quiets the obstacle generator and clears what it
+	// placed, then taps Start. The ship flies in the centre lane of the plus layout.
 	static PlayerController fly()
 	{
 		TestGame.boot();
-		foreach (ChangeSceneButton back in Object.FindObjectsOfType<ChangeSceneButton>().Where(b => b.scene == "MainMenu"))
-		{
-			back.SendMessage("OnClick");
-		}
-		Engine.step();
+		TestGame.backToMainMenu();
 		Player p = Player.getCurrent();
 		foreach (Tutorials.Hook hook in new Tutorials.Hook[] { Tutorials.Hook.shields, Tutorials.Hook.crew, Tutorials.Hook.cargo })
 		{
@@ -85,7 +80,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void SwipeMovesShipToTheLaneInThatDirection()
+	public void swipeMovesShipToTheLaneInThatDirection()
 	{
 		PlayerController player = fly();
 		LaneLayout layout = GameSceneController.find().getCurrentLayout();
@@ -98,7 +93,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void PickupsGiveScoreCoinsAndTimedPowerups()
+	public void pickupsGiveScoreCoinsAndTimedPowerups()
 	{
 		fly();
 		Obstacle[] powerups = PrefabDefines.instance.powerups;
@@ -119,7 +114,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void WeaponShootsDestructableWithHealthBarUntilItExplodes()
+	public void weaponShootsDestructableWithHealthBarUntilItExplodes()
 	{
 		fly();
 		GameObject asteroid = spawn(obstacle("Asteroid"), 20, 0);
@@ -141,7 +136,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void WeaponLeavesTargetsInOtherLanesAlone()
+	public void weaponLeavesTargetsInOtherLanesAlone()
 	{
 		fly();
 		spawn(obstacle("Asteroid"), 20, 2);
@@ -151,7 +146,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void UnloadedSegmentTakesBackTheHealthBarsOfItsDestructables()
+	public void unloadedSegmentTakesBackTheHealthBarsOfItsDestructables()
 	{
 		fly();
 		spawn(obstacle("Asteroid"), 20, 0);
@@ -163,9 +158,9 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void CrashSpendsShieldThenHullAndBlowsObstacleUp()
+	public void crashSpendsShieldThenHullAndBlowsObstacleUpAndTheShieldRechargesAfterTheDelay()
 	{
-		fly();
+		PlayerController player = fly();
 		Weapon.shootingEnabled = false;
 		GameObject asteroid = spawn(obstacle("Asteroid"), 10, 0);
 		Engine.run(1f);
@@ -176,16 +171,12 @@ public class ShipTests
 		spawn(obstacle("Asteroid"), 10, 0);
 		Engine.run(1f);
 		Assert.Equal(GameState.maxHealth - 1, GameState.health);
-	}
 
-	[Fact]
-	public void ShieldAbsorbsWhatItHoldsAndRechargesOnlyAfterTheDelay()
-	{
-		PlayerController player = fly();
+		// A shield holding less than the hit absorbs what it holds.
 		GameState.shieldCharge = 0.5f;
 		player.spaceship.doDamage(obstacle("Asteroid"));
 		Assert.Equal(0f, GameState.shieldCharge);
-		Assert.Equal(GameState.maxHealth - 0.5f, GameState.health);
+		Assert.Equal(GameState.maxHealth - 1.5f, GameState.health);
 
 		Engine.run(GameState.shieldDelay - 0.1f);
 		Assert.Equal(0f, GameState.shieldCharge);
@@ -194,7 +185,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void MineArmsAsTheShipNearsAndHurtsItWithinRange()
+	public void mineArmsAsTheShipNearsAndHurtsItWithinRange()
 	{
 		fly();
 		Weapon.shootingEnabled = false;
@@ -209,7 +200,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void MeteorsAndPathedObstaclesMoveOnlyOnceTheShipIsNear()
+	public void meteorsAndPathedObstaclesMoveOnlyOnceTheShipIsNear()
 	{
 		fly();
 		Weapon.shootingEnabled = false;
@@ -232,7 +223,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void EnemyFireHitsTheShip()
+	public void enemyFireHitsTheShip()
 	{
 		fly();
 		Weapon.shootingEnabled = false;
@@ -251,7 +242,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void CarrierDropsCrateThatGoesIntoTheHoldAndIsSoldWhenTheFlightEnds()
+	public void carrierDropsCrateThatGoesIntoTheHoldAndIsSoldWhenTheFlightEnds()
 	{
 		fly();
 		Weapon.shootingEnabled = false;
@@ -274,7 +265,7 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void FullHoldLeavesCratesInTheWorldWithTheirHalo()
+	public void fullHoldLeavesCratesInTheWorldWithTheirHalo()
 	{
 		fly();
 		Obstacle crate = PrefabDefines.instance.defaultObstacles.cargoCrates[0];
@@ -290,16 +281,22 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void PaidContinueRestoresTheDisabledShip()
+	public void paidContinueRestoresTheDisabledShipOnlyWithPremium()
 	{
 		PlayerController player = fly();
+		Player.getCurrent().setPremium(0);
 		crash();
 		Assert.False(GameState.alive);
 		Assert.False(player.spaceship.model.activeSelf);
 		Assert.False(TouchControls.swipeEnabled);
 
 		Engine.run(2.5f);
-		int premium = Player.getCurrent().getPremium();
+		continueButton(false).SendMessage("OnClick");
+		Engine.step();
+		Assert.False(GameState.alive);
+		Assert.Single(Object.FindObjectsOfType<ContinueDialog>());
+
+		Player.getCurrent().setPremium(10);
 		continueButton(false).SendMessage("OnClick");
 		Engine.step();
 
@@ -307,27 +304,13 @@ public class ShipTests
 		Assert.Equal(GameState.maxHealth, GameState.health);
 		Assert.True(player.spaceship.model.activeSelf);
 		Assert.True(TouchControls.swipeEnabled);
-		Assert.Equal(premium - 10, Player.getCurrent().getPremium());
+		Assert.Equal(0, Player.getCurrent().getPremium());
 		Assert.Equal(1, GameState.getCounter(CounterJob.Type.use_continue));
 		Assert.Empty(Object.FindObjectsOfType<ContinueDialog>());
 	}
 
 	[Fact]
-	public void PaidContinueWithoutPremiumLeavesTheShipDisabled()
-	{
-		fly();
-		Player.getCurrent().setPremium(0);
-		crash();
-		Engine.run(2.5f);
-		continueButton(false).SendMessage("OnClick");
-		Engine.step();
-
-		Assert.False(GameState.alive);
-		Assert.Single(Object.FindObjectsOfType<ContinueDialog>());
-	}
-
-	[Fact]
-	public void WatchedVideoGivesAFreeContinue()
+	public void watchedVideoGivesAFreeContinue()
 	{
 		fly();
 		crash();
@@ -344,11 +327,13 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void CountdownRunningOutEndsTheRunInTheResultsScene()
+	public void countdownRunningOutEndsTheRunInTheResultsScene()
 	{
 		fly();
 		Player p = Player.getCurrent();
 		int credits = p.getCredits();
+		p.setHighScore(1000000);
+		GameState.addScore(10);
 		crash();
 		int score = GameState.getScore();
 		for (int frame = 0; Application.loadedLevelName != "ResultsScreen"; frame++)
@@ -359,23 +344,15 @@ public class ShipTests
 
 		Assert.Equal(1, p.getCounter("flight_count"));
 		Assert.Equal(credits + GameState.getCoinsFinal(), p.getCredits());
-		Assert.Equal(score, p.getHighScore());
+		// The better score of all time is kept; this week's is the run's.
+		Assert.Equal(1000000, p.getHighScore());
+		Assert.Equal(score, p.getThisWeekHighScore());
 		Assert.Equal((int)GameState.distance, p.getFarthestDistance());
 		Assert.Equal(GameState.distance, p.getDailyDistance());
 	}
 
 	[Fact]
-	public void ResultsKeepTheBetterHighScore()
-	{
-		fly();
-		Player.getCurrent().setHighScore(1000000);
-		GameState.addScore(10);
-		GameSceneController.find().endGame();
-		Assert.Equal(1000000, Player.getCurrent().getHighScore());
-	}
-
-	[Fact]
-	public void SuspendingTheAppPausesTheFlightAndThePauseButtonResumesIt()
+	public void suspendingTheAppPausesTheFlightAndThePauseButtonResumesIt()
 	{
 		fly();
 		Engine.pause(true);

@@ -7,35 +7,6 @@ using Xunit;
 // the Facebook login reward and analytics, on a game booted the way the player starts it.
 public class SocialTests
 {
-	// The game started from its first scene, on the stand-ins' state that the test has set.
-	static void start()
-	{
-		Application.LoadLevel("GameLoad");
-		for (int frame = 0; Menu.loadedMenuName != "MainMenu"; frame++)
-		{
-			Assert.True(frame < 60 * 30, "the main menu was not reached");
-			Engine.step();
-		}
-		Engine.step();
-	}
-
-	// A new player's first day opens the daily reward menu; back to the main menu from it.
-	static void mainMenu()
-	{
-		Assert.Equal("DailyRewardMenu", Menu.loadedMenuName);
-		ChangeSceneButton.changeScene("MainMenu");
-		Engine.step();
-		Engine.step();
-		Assert.Equal("MainMenu", Menu.loadedMenuName);
-	}
-
-	static List<string> logged()
-	{
-		List<string> lines = new List<string>();
-		Engine.onLog = lines.Add;
-		return lines;
-	}
-
 	static FriendShip friendShip()
 	{
 		return new GameObject("FriendShip").AddComponent<FriendShip>();
@@ -55,9 +26,10 @@ public class SocialTests
 		Facebook.logIn("fb_me");
 		Facebook.addFriend("fb_ann", "Ann");
 		App42ScoreBoard.saveScore("score", "fb_ann", 700);
+		App42ScoreBoard.saveScore("score", "fb_ann", 900, LeaderboardManager.getWeekStart().AddDays(-1));
 		App42ScoreBoard.saveScore("distance", "fb_ann", 1000);
 		PlayGameServices.setDeviceAccount("player_1");
-		start();
+		TestGame.start();
 
 		LeaderboardManager board = GlobalState.leaderboardManager;
 		Assert.True(board.isAvailable());
@@ -65,7 +37,12 @@ public class SocialTests
 		List<SocialUser> list = board.getSortedScoreList(LeaderboardManager.Type.Score);
 		Assert.Equal(5, list.Count);
 		Assert.Contains(list, u => u.id == "current_user_id");
-		Assert.Equal(700, list.Find(u => u.id == "fb_ann").highScore);
+		// The weekly column counts only this week's scores.
+		SocialUser ann = SocialUser.get("fb_ann");
+		Assert.True(ann.friend);
+		Assert.Equal(900, ann.highScore);
+		Assert.Equal(700, ann.getScore(LeaderboardManager.Type.ScoreWeekly));
+		Assert.Contains(ann, list);
 		for (int i = 1; i < list.Count; i++)
 		{
 			Assert.True(list[i - 1].highScore >= list[i].highScore);
@@ -76,12 +53,13 @@ public class SocialTests
 		Assert.Equal(1000f, ship.getNextSpawn(0, 900));
 		Assert.StartsWith("Next friend: Ann", FriendShip.getDebugText());
 
+		List<string> log = TestGame.log();
 		board.logScore(2500);
 		board.logDistance(1800);
 		Assert.Contains(App42ScoreBoard.getScores("score"), s => s.user == "fb_me" && s.value == 2500);
 		Assert.Contains(App42ScoreBoard.getScores("distance"), s => s.user == "fb_me" && s.value == 1800);
-		Assert.Equal(new List<long> { 2500 }, PlayGameServices.getSubmittedScores("YOUR_SCORE_LEADERBOARD_ID"));
-		Assert.Equal(new List<long> { 1800 }, PlayGameServices.getSubmittedScores("YOUR_DISTANCE_LEADERBOARD_ID"));
+		Assert.Contains("GPLAY: Log Score 2500", log);
+		Assert.Contains("GPLAY: Log Distance 1800", log);
 		Assert.Equal(1800, SocialUser.getCurrent().distance);
 	}
 
@@ -98,13 +76,13 @@ public class SocialTests
 		App42ScoreBoard.saveScore("score", "fb_ann", 9000, lastWeek);
 		App42ScoreBoard.saveScore("score", "fb_bob", 4000, lastWeek);
 		App42ScoreBoard.saveScore("score", "fb_cy", 8000);
-		start();
+		TestGame.start();
 		LeaderboardManager board = GlobalState.leaderboardManager;
 		Assert.False(board.historicalDataReady(LeaderboardManager.Type.ScoreWeekly));
 
 		// The reward stamp from an earlier week: the main menu's task loads the history.
 		Player.getCurrent().setTimeStamp(LeaderboardManager.LEADERBOARD_REWARD, LeaderboardManager.getWeekStart().AddDays(-3));
-		mainMenu();
+		TestGame.backToMainMenu();
 		LeaderboardSnapshot last = board.getHistoricalData(LeaderboardManager.Type.ScoreWeekly);
 		Assert.Equal(2, last.getNumFriends());
 		Assert.Equal(2, last.getPlayerPlace());
@@ -116,9 +94,9 @@ public class SocialTests
 	public void playGamesSignsInAndItsButtonsShowTheBoardsAchievementsAndSignOut()
 	{
 		TestGame.restart();
-		List<string> log = logged();
+		List<string> log = TestGame.log();
 		PlayGameServices.setDeviceAccount("player_1");
-		start();
+		TestGame.start();
 		Assert.True(GooglePlayServicesClient.isConnected());
 		Assert.True(Player.getCurrent().checkUnlock("playservices_connected"));
 		Assert.Contains("Other Err", log);
@@ -143,8 +121,9 @@ public class SocialTests
 		TestGame.boot();
 		Assert.False(GooglePlayServicesClient.isConnected());
 		Assert.True(Player.getCurrent().checkUnlock("playservices_connection_refused"));
+		List<string> log = TestGame.log();
 		GlobalState.leaderboardManager.logScore(100);
-		Assert.Empty(PlayGameServices.getSubmittedScores("YOUR_SCORE_LEADERBOARD_ID"));
+		Assert.DoesNotContain("GPLAY: Log Score 100", log);
 
 		PlayGameServices.setDeviceAccount("player_1");
 		new GooglePlayServicesClient();
@@ -156,9 +135,8 @@ public class SocialTests
 	[Fact]
 	public void theFacebookPromptShowsOnceAfterTwoFlightsAndTheLoginPaysOnce()
 	{
-		TestGame.restart();
-		start();
-		mainMenu();
+		TestGame.boot();
+		TestGame.backToMainMenu();
 		Player p = Player.getCurrent();
 		p.setCounter("flight_count", 1);
 		Assert.False(FacebookRewardDialog.tryShow());
@@ -197,7 +175,7 @@ public class SocialTests
 	{
 		TestGame.restart();
 		Facebook.addFriend("fb_ann", "Ann");
-		start();
+		TestGame.start();
 		LeaderboardManager board = GlobalState.leaderboardManager;
 		Assert.False(board.isAvailable());
 		Assert.False(board.isReady());
@@ -208,29 +186,13 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void weeklyColumnsCountOnlyThisWeeksScores()
-	{
-		TestGame.restart();
-		Facebook.logIn("fb_me");
-		Facebook.addFriend("fb_ann", "Ann");
-		DateTime lastWeek = LeaderboardManager.getWeekStart().AddDays(-1);
-		App42ScoreBoard.saveScore("score", "fb_ann", 900, lastWeek);
-		App42ScoreBoard.saveScore("score", "fb_ann", 300);
-		start();
-		SocialUser ann = SocialUser.get("fb_ann");
-		Assert.Equal(900, ann.getScore(LeaderboardManager.Type.Score));
-		Assert.Equal(300, ann.getScore(LeaderboardManager.Type.ScoreWeekly));
-		Assert.True(ann.friend);
-	}
-
-	[Fact]
 	public void friendShipsSkipThePlayerAndDistancesUnderTheMinimum()
 	{
 		TestGame.restart();
 		Facebook.logIn("fb_me");
 		Facebook.addFriend("fb_ann", "Ann");
 		App42ScoreBoard.saveScore("distance", "fb_ann", 350);
-		start();
+		TestGame.start();
 		GlobalState.leaderboardManager.logDistance(5000);
 		// Past every NPC (at most 3000) only the player is ahead.
 		Assert.Equal(float.MaxValue, friendShip().getNextSpawn(0, 3000));

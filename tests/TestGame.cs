@@ -37,11 +37,39 @@ public static class TestGame
 	public static void start()
 	{
 		Application.LoadLevel("GameLoad");
-		for (int frame = 0; Menu.loadedMenuName != "MainMenu"; frame++)
+		stepTo("MainMenu");
+	}
+
+	// A new player's first start goes on from the main menu to the daily reward menu; the player taps its
+	// back button to return.
+	public static void backToMainMenu()
+	{
+		stepTo("DailyRewardMenu");
+		open("MainMenu");
+	}
+
+	// Taps the button of the menu that is up which opens that menu, and steps until the new menu is up.
+	public static void open(string menu)
+	{
+		Array.Find(UnityEngine.Object.FindObjectsOfType<ChangeSceneButton>(), b => b.scene == menu).SendMessage("OnClick");
+		stepTo(menu);
+	}
+
+	static void stepTo(string menu)
+	{
+		for (int frame = 0; Menu.loadedMenuName != menu; frame++)
 		{
-			Assert.True(frame < 60 * 30, "the main menu was not reached");
+			Assert.True(frame < 60 * 30, menu + " was not reached");
 			Engine.step();
 		}
+	}
+
+	// Every line the game logs from now on.
+	public static List<string> log()
+	{
+		List<string> lines = new List<string>();
+		Engine.onLog = lines.Add;
+		return lines;
 	}
 
 	public static void boot()

@@ -27,7 +27,7 @@ namespace UnityEngine
 		public static bool quiet;
 		public static List<string> errors = new List<string>();
 		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "space-runner");
-		public static string resourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+		internal static string resourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		public static void registerScene(string name, Action build) { scenes[name] = build; }
 
@@ -651,7 +651,6 @@ namespace UnityEngine
 		static float scale = 1f;
 
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
@@ -664,7 +663,6 @@ namespace UnityEngine
 
 		internal static void advance(float dt)
 		{
-			unscaledDeltaTime = dt;
 			deltaTime = dt * scale;
 			time += deltaTime;
 			realtimeSinceStartup += dt;
@@ -674,7 +672,7 @@ namespace UnityEngine
 		internal static void reset()
 		{
 			scale = 1f;
-			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
+			deltaTime = time = realtimeSinceStartup = 0f;
 			frameCount = 0;
 		}
 	}
@@ -682,7 +680,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { write(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { write("Warning: " + message); }
 
 		public static void LogError(object message)
 		{
@@ -796,7 +793,6 @@ namespace UnityEngine
 		static bool isDown;
 
 		public static Vector3 mousePosition { get; private set; }
-		public static bool GetMouseButton(int button) { return button == 0 && isDown; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && isDown && !wasDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !isDown && wasDown; }
 
