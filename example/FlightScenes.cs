@@ -25,7 +25,8 @@ public static class FlightScenes
 			station.indexes = new int[] { 0 };
 			station.colours = new Color[] { Color.red };
 		});
-		// A wreck that blocks the outer lanes halfway along; pickups keep out of it.
+		// A wreck that blocks the outer lanes halfway along; pickups keep out of it. An enemy ship waits
+		// at its start.
 		Engine.registerScene("Segment3", delegate {
 			GameObject path = segment("Segment3", new Vector3(0, 0, 0), new Vector3(0, 0, 40), new Vector3(0, 0, 80));
 			BlockoutSegment blockout = new GameObject("Wreck").AddComponent<BlockoutSegment>();
@@ -36,6 +37,7 @@ public static class FlightScenes
 			blockout.clearLanes = new int[] { 0 };
 			blockout.allowPickups = false;
 			path.GetComponent<GeneratorConfig>().coinsOnlyOnPath = true;
+			enemyShip(path.transform);
 		});
 	}
 
@@ -218,6 +220,34 @@ public static class FlightScenes
 		carrier.delayedPoulation = true;
 		destructable(ship, CounterJob.Type.destroy_ships);
 		return ship.gameObject.AddComponent<T>();
+	}
+
+	// An enemy ship that flies in from the side along its intro path when the ship comes near, then
+	// keeps ahead of it; its model weaves between the lanes and fires back at the ship.
+	static void enemyShip(Transform parent)
+	{
+		Spline intro = new GameObject("IntroPath").AddComponent<Spline>();
+		intro.transform.parent = parent;
+		intro.AddSplineNode().transform.position = new Vector3(9, 6, 0);
+		intro.AddSplineNode().transform.position = new Vector3(0, 0, 20);
+		EnemyShip ship = new GameObject("EnemyShip").AddComponent<EnemyShip>();
+		ship.transform.parent = intro.transform;
+		ship.transform.position = new Vector3(9, 6, 0);
+		ship.gameObject.AddComponent<AutoTrigger>();
+		ship.pathFollower = ship.gameObject.AddComponent<PathFollower>();
+		ship.pathFollower.path = intro;
+		ship.pathFollower.moving = false;
+		ship.pathFollower.noCleanup = true;
+		GameObject model = placeholder("Model", ship.transform, ship.transform.position);
+		ship.waypointFollower = model.AddComponent<WaypointFollower>();
+		model.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+		ship.destructable = destructable(model.AddComponent<Obstacle>(), CounterJob.Type.destroy_ships);
+		ship.destructable.health = new float[] { 2 };
+		ship.destructable.score = 200;
+		EnemyProjectile shot = template<EnemyProjectile>("EnemyShot");
+		shot.gameObject.AddComponent<Obstacle>();
+		shot.hitEffect = Prefabs.explosion();
+		model.AddComponent<EnemyWeapon>().projectile = shot.GetComponent<PooledObject>();
 	}
 
 	static Obstacle friendShip()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Sends Trigger to its object and children once the ship is within triggerDistance of the distance
-/// it was placed at on the master path.
+/// it was placed at on the master path, by the obstacle generator or in a segment scene.
 /// </summary>
 public class AutoTrigger : MonoBehaviour {
 	
@@ -23,7 +23,13 @@ public class AutoTrigger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update() {
-		if(!triggered && path != null && path.getDistance() + triggerDistance >= distance) {
+		// One placed in a segment scene rather than spawned is at the distance of its place on the
+		// master path, taken once its segment has joined the path.
+		if(path == null) {
+			path = GameSceneController.find().segmentController.getTravelingPath();
+			distance = path.path.ConvertNormalizedParameterToDistance(path.path.GetClosestPointParam(transform.position, 5, 0f, 1f, 0.01f));
+		}
+		if(!triggered && path.getDistance() + triggerDistance >= distance) {
 			triggered = true;
 			BroadcastMessage("Trigger", SendMessageOptions.DontRequireReceiver);
 		}

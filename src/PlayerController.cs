@@ -76,6 +76,7 @@ public class PlayerController : MonoBehaviour {
 		int distance = (int)GameState.distance;
 		
 		p.setCounter(FLIGHT_COUNT, p.getCounter(FLIGHT_COUNT) + 1);
+		p.markLastFlightTime();
 		Economy.addCredits(p, GameState.getCoinsFinal(), "flight", "flight");
 		if(score > p.getHighScore()) {
 			p.setHighScore(score);

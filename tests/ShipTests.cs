@@ -223,22 +223,41 @@ public class ShipTests
 	}
 
 	[Fact]
-	public void enemyFireHitsTheShip()
+	public void enemyShipFliesInKeepsItsLeadFiresAndIsShotDown()
 	{
-		fly();
+		PathFollower player = fly().GetComponent<PathFollower>();
 		Weapon.shootingEnabled = false;
-		EnemyProjectile shot = template<EnemyProjectile>("Shot");
-		shot.hitEffect = Prefabs.explosion();
-		AutoTrigger gunship = template<AutoTrigger>("Gunship");
-		EnemyWeapon gun = Engine.prefab("Gun", gunship.transform).AddComponent<EnemyWeapon>();
-		gun.projectile = shot.GetComponent<PooledObject>();
-		gun.shots = 1;
-		spawn(gunship.GetComponent<Obstacle>(), 20, 0);
-		Engine.run(1.2f);
+		// Hull enough for the enemy's three shots.
+		GameState.health = 10;
+		Application.LoadLevelAdditive("Segment3");
+		Engine.step();
+		EnemyShip enemy = Object.FindObjectsOfType<EnemyShip>().Single();
+		for (int frame = 0; EnemyShip.activeEnemy != enemy; frame++)
+		{
+			Assert.True(frame < 60 * 30, "the enemy did not fly in");
+			Engine.step();
+		}
+		Assert.Equal(1f, enemy.pathFollower.getCompletionAmount());
 
+		Engine.run(2f);
+		Spline path = player.path;
+		Assert.Equal(path.GetPositionOnSpline(path.ConvertDistanceToNormalizedParameter(player.getDistance() + enemy.lead)), enemy.transform.position);
+		// Over the wreck the centre is the only safe lane.
+		Assert.Equal(Vector3.zero, enemy.waypointFollower.transform.localPosition);
 		Assert.Equal(0f, GameState.shieldCharge);
+		Assert.True(GameState.health < 10);
+
+		Weapon.shootingEnabled = true;
+		for (int frame = 0; enemy != null; frame++)
+		{
+			Assert.True(frame < 60 * 5, "the enemy was not shot down");
+			Engine.step();
+		}
+		ScoreWidget widget = Object.FindObjectsOfType<ScoreWidget>().Single();
+		Assert.Equal("+" + GameState.applyScoreMultiplier(200), widget.label.text);
+		Assert.Contains(Object.FindObjectsOfType<Effect>(), e => e.transform.position == widget.transform.position);
+		Assert.Equal(1, GameState.getCounter(CounterJob.Type.destroy_ships));
 		Assert.Empty(Object.FindObjectsOfType<EnemyProjectile>());
-		Assert.Single(Object.FindObjectsOfType<Effect>());
 	}
 
 	[Fact]
@@ -343,6 +362,7 @@ public class ShipTests
 		}
 
 		Assert.Equal(1, p.getCounter("flight_count"));
+		Assert.True(p.getLastFlightTime() > System.DateTime.Today.AddDays(-1));
 		Assert.Equal(credits + GameState.getCoinsFinal(), p.getCredits());
 		// The better score of all time is kept; this week's is the run's.
 		Assert.Equal(1000000, p.getHighScore());
