@@ -120,8 +120,7 @@ public static class FlightScenes
 	// A pooled template with a collider and a plain material.
 	static T template<T>(string name) where T : Component
 	{
-		GameObject go = Engine.prefab(name);
-		go.AddComponent<PooledObject>().poolName = name;
+		GameObject go = Prefabs.pooled(name).gameObject;
 		go.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 		go.AddComponent<MeshRenderer>().materials = new Material[] { new Material() };
 		return go.AddComponent<T>();

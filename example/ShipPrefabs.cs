@@ -100,7 +100,7 @@ public static partial class Prefabs
 		return pickups;
 	}
 
-	static PooledObject pooled(string name)
+	internal static PooledObject pooled(string name)
 	{
 		PooledObject p = Engine.prefab(name).AddComponent<PooledObject>();
 		p.poolName = name;

@@ -332,9 +332,9 @@ namespace UnityEngine
 				return false;
 			}
 			object[] args = null;
-			if (chosen.GetParameters().Length == 1)
+			if (chosen == one)
 			{
-				Type pt = chosen.GetParameters()[0].ParameterType;
+				Type pt = one.GetParameters()[0].ParameterType;
 				args = new object[] { value == null && pt.IsValueType ? Activator.CreateInstance(pt) : value };
 			}
 			try
