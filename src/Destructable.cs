@@ -50,6 +50,12 @@ public class Destructable : MonoBehaviour {
 		}
 	}
 	
+	// A destructable going back to its pool takes its health bar back too.
+	void OnRelinquish()
+	{
+		Relinquish();
+	}
+	
 	void Restart()
 	{	
 		currentDamage = 0;

@@ -19,7 +19,10 @@ public class HealthBar : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update() {
-		if(target != null) {
+		if(target == null) {
+			// The destructable went with its scene, so the bar goes back to its pool.
+			ObjectPool.Destroy(gameObject);
+		} else {
 			transform.position = target.transform.position;
 			bar.fillAmount = target.getHealth() / target.getMaxHealth();
 		}

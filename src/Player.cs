@@ -278,7 +278,11 @@ public class Player
 		//short cut: this will guarantee a retrigger of new day events etc
 
 		dayStart = dayStart.AddDays(-days);
-		lastFlightTime = lastFlightTime.AddDays(-days);
+		// A player who has never flown keeps the year-one flight time, which cannot go further back.
+		if (lastFlightTime.Ticks > 0)
+		{
+			lastFlightTime = lastFlightTime.AddDays(-days);
+		}
 
 		// The keys are copied first because assigning into the dictionary while enumerating Keys
 		// would throw.

@@ -25,11 +25,18 @@ public class JSONObject
 		}
 	}
 
+	// Text that is not JSON throws only when strict; otherwise it gives a NULL object.
 	public JSONObject(string str, int maxDepth = -2, bool storeExcessLevels = false, bool strict = false)
 	{
-		using (JsonDocument doc = JsonDocument.Parse(str))
+		try
 		{
-			read(doc.RootElement);
+			using (JsonDocument doc = JsonDocument.Parse(str))
+			{
+				read(doc.RootElement);
+			}
+		}
+		catch (JsonException) when (!strict)
+		{
 		}
 	}
 

@@ -73,6 +73,19 @@ public class DataTests
 	}
 
 	[Fact]
+	public void aDamagedSaveStartsTheGameOnDefaults()
+	{
+		TestGame.boot();
+		string save = Player.getCurrent().toJSON();
+		foreach (string damaged in new[] { "this is not json {{{", save.Substring(0, save.Length / 2) })
+		{
+			DiskIO.write(damaged);
+			TestGame.reboot();
+			Assert.Equal(Constants.getString("startingShip"), Player.getCurrent().getSelectedShip());
+		}
+	}
+
+	[Fact]
 	public void objectivesFillProgressWithAFlightCompleteAndSkip()
 	{
 		TestGame.boot();

@@ -265,9 +265,8 @@ public class MenuTests
 		Assert.Equal("MainMenu", Menu.loadedMenuName);
 		Assert.True(find<DailyRewardsButton>().cta.activeSelf);
 
-		// Skipped while the intro tutorial is unfinished, even on a new day.
+		// Skipped while the intro tutorial is unfinished, even on a new day. The player has never flown.
 		Player p = Player.getCurrent();
-		p.markLastFlightTime();
 		p.timeWarp(1);
 		p.addTutorial(Constants.getString("introTutorialMission"));
 		Engine.pause(true);

@@ -190,13 +190,17 @@ public class ShipTests
 		fly();
 		Weapon.shootingEnabled = false;
 		GameObject mine = spawn(obstacle("Mine"), 28, 2);
+		// A hit the mine outlives gives it a health bar, which goes with the mine when it detonates.
+		mine.SendMessage("DoDamage", 1f);
 		Engine.run(1.9f);
 		Assert.True(mine.activeSelf);
+		Assert.Single(Object.FindObjectsOfType<HealthBar>());
 
 		Engine.run(0.3f);
 		Assert.False(mine.activeSelf);
 		Assert.Equal(0f, GameState.shieldCharge);
 		Assert.Single(Object.FindObjectsOfType<Effect>());
+		Assert.Empty(Object.FindObjectsOfType<HealthBar>());
 	}
 
 	[Fact]
