@@ -89,14 +89,14 @@ public class CargoCrate : MonoBehaviour {
 		// Integer Random.Range excludes the maximum, so values run from minValue to maxValue-1.
 		actualValue = Random.Range(minValue,maxValue);
 		
-		if(!premium)
+		if(premium)
 		{
 			modifiedValue = actualValue;
 		}
 		else
 		{
-			// Only premium crates scale by the game's cargo value; the unscaled value is what
-			// awardPlayer credits as premium.
+			// Only coin crates scale by the game's cargo value; premium crates are worth their
+			// unscaled value.
 			modifiedValue = (int)(actualValue*GameState.cargoValue);
 		}
 		

@@ -44,7 +44,10 @@ public class EnemyShip : MonoBehaviour {
 			Destroy(gameObject);	
 		}else{
 		
-			pathFollower.speed = GameState.speed;
+			// The exit path keeps the raised speed finishEscape gave it.
+			if(!inOutro){
+				pathFollower.speed = GameState.speed;
+			}
 			
 			if(inIntro && pathFollower.getCompletionAmount() >= 1f){
 				startEscape();

@@ -37,6 +37,7 @@ public class Pickup : MonoBehaviour {
 		if(magnetEffect != null){
 			// The magnet effect is pooled separately, so it is returned before this object.
 			ObjectPool.Destroy(magnetEffect.gameObject);
+			magnetEffect = null;
 		}
 		
 		ObjectPool.Destroy(this.gameObject);

@@ -125,11 +125,11 @@ public class Player
 	}
 
 	/// <summary>
-	/// checkDay runs after the fields are gathered, so any day rollover it applies is written on
-	/// the next save rather than this one.
+	/// checkDay runs before the fields are gathered, so a day rollover is written with this save.
 	/// </summary>
 	public string toJSON()
 	{
+		checkDay();
 		JSONObject data = new JSONObject(JSONObject.Type.OBJECT);
 		data.AddField("dayStart", dayStart.ToString());
 		data.AddField("audioEnabled", audioEnabled);
@@ -175,17 +175,14 @@ public class Player
 		}
 		data.AddField("timestamps", timestampData);
 
-		checkDay();
 		return data.ToString();
 	}
 
 	/// <summary>
-	/// checkDay runs before the loaded fields overwrite this object, so it only affects the
-	/// defaults; the loaded dayStart is not rolled over until the next checkDay.
+	/// checkDay runs on the loaded fields, so a save from an earlier day is rolled over as it loads.
 	/// </summary>
 	public void fromJSON(string jsonStr)
 	{
-		checkDay();
 		JSONObject data = new JSONObject(jsonStr, -2, false, false);
 		dayStart = JSONUtils.getDateTime(data, "dayStart", DateTime.Today);
 		audioEnabled = JSONUtils.getBool(data, "audioEnabled", true);
@@ -238,8 +235,10 @@ public class Player
 			}
 		}
 
-		// A just-loaded player matches disk, so nothing is written until something changes.
+		// A just-loaded player matches disk, so nothing is written until something changes or the
+		// day rolls over.
 		dirty = false;
+		checkDay();
 	}
 
 	/// <summary>

@@ -64,9 +64,10 @@ public class StorePromotion : BasePromotion {
 			Menu.onLoadDialog = thanksDialog;
 		}
 		
-		// Cleared so the dialog is queued at most once, though onPurchase keeps running while the
-		// item stays purchased.
+		// Cleared so the dialog is queued at most once, and the promotion stops polling so the
+		// thanks scene loads once.
 		thanksDialog = null;
+		enabled = false;
 		
 		
 		if(thanksTarget.Length>0)

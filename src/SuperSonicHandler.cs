@@ -19,9 +19,9 @@ public class SuperSonicHandler : MonoBehaviour, IAdNetwork
 		SupersonicEvents.onRVNoMoreOffersEvent += RVNoMoreOffers;
 		SupersonicEvents.onRVAdCreditedEvent += RVAdCredited;
 
-		SupersonicEvents.onRVShowFailEvent -= RVShowFail;
-		SupersonicEvents.onRVWillOpenEvent -= RVWillOpen;
-		SupersonicEvents.onRVDidCloseEvent -= RVDidClose;
+		SupersonicEvents.onRVShowFailEvent += RVShowFail;
+		SupersonicEvents.onRVWillOpenEvent += RVWillOpen;
+		SupersonicEvents.onRVDidCloseEvent += RVDidClose;
 
 		// Handlers are attached before init so callbacks raised by these calls have a listener.
 		Supersonic.init ();
@@ -47,9 +47,10 @@ public class SuperSonicHandler : MonoBehaviour, IAdNetwork
 	// ad party
 
 	public void showAd() {
-		// Cleared before showing; only ISLoaded sets it true again.
+		// Cleared before showing; the next one is loaded at once and ISLoaded sets it true again.
 		adReady = false;
 		Supersonic.showInterstitial ();
+		Supersonic.loadInterstitial ();
 		AdManager.instance.onAdHide ();
 	}
 
@@ -63,7 +64,7 @@ public class SuperSonicHandler : MonoBehaviour, IAdNetwork
 	// rewards
 
 	public void showRewardVideo() {
-		// Cleared before showing; only RVInitSuccess sets it true again.
+		// Cleared before showing; RVInitSuccess and RVDidClose set it true again.
 		rewardReady = false;
 		Supersonic.showRewardedVideo ();
 		AdManager.instance.onAdHide ();
@@ -104,6 +105,7 @@ public class SuperSonicHandler : MonoBehaviour, IAdNetwork
 	
 	private void RVDidClose()
 	{
+		rewardReady = true;
 		GlobalState.loadSettings ();
 	}
 	

@@ -108,14 +108,14 @@ public class ZoneChange : MonoBehaviour {
 		for( int i = 0; i < renderer.materials.Length; i++ ){
 			doExclude = excludeName.Length > 0 && renderer.materials[i].name.StartsWith(excludeName);
 			
-			// Included materials take colours in order; extras past colours.Length fall through to
-			// the exclude list if it has room.
+			// Included materials take colours in order and excluded ones take the exclude list; a
+			// material past the end of its list is left as it is.
 			if(!doExclude && colourIndex < colours.Length){
 				renderer.materials[i].SetTexture("_ToonShade", shadingTexture);
 				renderer.materials[i].color = Color.Lerp(coloursStart[colourIndex], colours[colourIndex], amt);
 				
 				colourIndex++;
-			}else if(excludeIndex < excludeColours.Length){
+			}else if(doExclude && excludeIndex < excludeColours.Length){
 				renderer.materials[i].color = Color.Lerp(excludeColoursStart[excludeIndex], excludeColours[excludeIndex], amt);
 				
 				excludeIndex++;

@@ -54,6 +54,15 @@ public class DataTests
 		q.fromJSON(save);
 		Assert.Equal(save, q.toJSON());
 		Assert.False(q.isDirty());
+
+		// A save from yesterday starts a new day as it loads, and a save written on a new day holds it.
+		Player r = new Player();
+		r.fromJSON(save.Replace(DateTime.Today.ToString(), DateTime.Today.AddDays(-1).ToString()));
+		Assert.Equal(0, r.getDailyCounter("d"));
+		Assert.Equal(1, r.getConsecutiveDayCount());
+		Assert.True(r.isDirty());
+		p.timeWarp(1);
+		Assert.Equal(DateTime.Today, JSONUtils.getDateTime(new JSONObject(p.toJSON()), "dayStart", DateTime.MinValue));
 	}
 
 	[Fact]

@@ -194,6 +194,9 @@ public class MenuTests
 		lines.Clear();
 		ads.tryShowAd();
 		Assert.Equal(new[] { "It is not time to show an ad." }, lines);
+		frames(1);
+		ads.showAd();
+		Assert.Contains("Supersonic: interstitial shown", lines);
 		ads.disableAdsForPurchase();
 		ads.tryShowAd();
 		Assert.Contains("I am not ready to show an ad.", lines);
@@ -228,18 +231,24 @@ public class MenuTests
 		Assert.True(widget.content.activeSelf);
 		tap(widget);
 		Assert.NotNull(dialog("WatchToEarnDialog"));
+		bool muted = false;
+		SupersonicEvents.onRVAdCreditedEvent += credits => muted = !GlobalState.musicEnabled;
 		tap(find<ShowRewardVideoButton>());
 		frames(3);
 		Assert.Equal(600, p.getCredits());
 		Assert.NotNull(dialog("VideoRewardDialog"));
 		Assert.False(widget.content.activeSelf);
+		Assert.True(muted);
+		Assert.True(GlobalState.musicEnabled);
 
 		// A video inside the cooldown still thanks the player, but pays nothing.
 		UnityEngine.Object.Destroy(dialog("VideoRewardDialog").gameObject);
+		List<string> lines = TestGame.log();
 		tap(find<ShowRewardVideoButton>());
 		frames(3);
 		Assert.Equal(600, p.getCredits());
 		Assert.NotNull(dialog("VideoRewardDialog"));
+		Assert.Contains("Supersonic: rewarded video shown", lines);
 	}
 
 	[Fact]

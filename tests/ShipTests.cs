@@ -111,6 +111,17 @@ public class ShipTests
 		Engine.run(Powerup.get("score").getPlayerDuration(Player.getCurrent()));
 		Assert.False(GameState.isPowerupActive("score"));
 		Assert.False(GameState.isBonusActive(Powerup.Type.Score));
+
+		// A magnet's effect goes back to its pool with its pickup, and not again when that pickup is reused.
+		PooledObject magnet = Engine.prefab("MagnetEffect").AddComponent<PooledObject>();
+		magnet.poolName = "MagnetEffect";
+		Pickup coin = template<Pickup>("MagnetCoin");
+		coin.powerupId = string.Empty;
+		spawn(coin.GetComponent<Obstacle>(), 5, 0).GetComponent<Pickup>().startMagneting(magnet.GetFromPool());
+		Engine.run(1f);
+		PooledObject effect = magnet.GetFromPool();
+		spawn(coin.GetComponent<Obstacle>(), 5, 0);
+		Assert.True(effect.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -269,8 +280,13 @@ public class ShipTests
 	{
 		fly();
 		Weapon.shootingEnabled = false;
-		GameObject carrier = spawn(GameSceneController.find().obstacleScheduler.scheduledObstacles[0], 40, 2);
+		Obstacle template = GameSceneController.find().obstacleScheduler.scheduledObstacles[0];
+		CargoCrate value = template.GetComponent<CargoCarrier>().cargo.GetComponent<CargoCrate>();
+		value.minValue = 3;
+		value.maxValue = 4;
+		GameObject carrier = spawn(template, 40, 2);
 		CargoCrate crate = carrier.GetComponentsInChildren<CargoCrate>(true).Single();
+		Assert.Equal((int)(3 * GameState.cargoValue), crate.getValue());
 		carrier.SendMessage("DoCrash");
 		Assert.Equal(GameSceneController.find().segmentController.getTravelingPath().transform, crate.transform.parent);
 		Assert.True(crate.halo.activeSelf);
