@@ -109,7 +109,7 @@ public class CargoCarrier : MonoBehaviour {
 		if(unlocked&&Random.Range(0f,1f)<=cargoChance)
 		{		
 			hasCargo = true;
-			myCargo = ((PooledObject)cargo.GetComponent<PooledObject>()).GetFromPool();
+			myCargo = cargo.GetComponent<PooledObject>().GetFromPool();
 			
 			
 			ShipMesh theShip = shipLoader.getShip();

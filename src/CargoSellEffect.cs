@@ -52,7 +52,7 @@ public class CargoSellEffect : MonoBehaviour {
 		
 		// Example: amount 20 and value 5 give 4 items; a fractional quotient rounds up because the
 		// loop runs while i is below it.
-		float number = amount/((float)contentValue);
+		float number = amount/contentValue;
 		
 		
 		for(int i = 0; i<number;i++)

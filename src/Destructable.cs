@@ -160,7 +160,7 @@ public class Destructable : MonoBehaviour {
 			// if the destruction has an effect clone it and pass the position of this crater
 			if(destroyEffect)
 			{
-				PooledObject o = ((PooledObject)((PooledObject)destroyEffect.GetComponent<PooledObject>()).GetFromPool());
+				PooledObject o = destroyEffect.GetComponent<PooledObject>().GetFromPool();
 				
 				// The effect inherits the zone last received so it can match the background.
 				o.BroadcastMessage("ChangeZone",zone,SendMessageOptions.DontRequireReceiver);
@@ -202,7 +202,7 @@ public class Destructable : MonoBehaviour {
 					for(int i = 0; i<debAmount;i++)
 					{
 						Obstacle deb = debrisArr[Random.Range(0,debrisArr.Length)];
-						GameObject clone = ((PooledObject)deb.GetComponent<PooledObject>()).GetFromPool().gameObject;
+						GameObject clone = deb.GetComponent<PooledObject>().GetFromPool().gameObject;
 											
 						
 						clone.transform.parent = transform.parent;

@@ -21,8 +21,7 @@ public class FacebookLoginRewarder : MonoBehaviour {
       p.setUnlock(FACEBOOK_LOGIN_REWARD, true); //grant reward FIRST
       SpecialReward sr = SpecialReward.get(reward);
       sr.reward.doRewards(p, "facebook_login", reward);
-      GenericDialog gd = Instantiate(awardDialog) as GenericDialog;
-      GenericDialog.show(gd);
+      GenericDialog.show(Instantiate(awardDialog) as GenericDialog);
       User.getCurrent().persist(); //make sure to save the result!
     }
   }

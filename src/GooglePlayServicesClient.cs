@@ -40,14 +40,14 @@ public class GooglePlayServicesClient : IAchievementsClient ,ISecondaryLeaderboa
 	public void logScore(int amount){
 		if(isConnected()){
 			Debug.Log("GPLAY: Log Score " + amount);
-			PlayGameServices.submitScore(LEADERBOARD_SCORE_ID, (long)amount);
+			PlayGameServices.submitScore(LEADERBOARD_SCORE_ID, amount);
 		}
 	}
 
 	public void logDistance(int amount){
 		if(isConnected()){
 			Debug.Log("GPLAY: Log Distance " + amount);
-			PlayGameServices.submitScore(LEADERBOARD_DISTANCE_ID, (long)amount);
+			PlayGameServices.submitScore(LEADERBOARD_DISTANCE_ID, amount);
 		}
 	}
 

@@ -33,8 +33,7 @@ public class Sector : GameData {
 		string[] keys = GameData.getKeys( TYPE );
 		foreach( var k in keys ) {
 			var s = (Sector)GameData.getData( TYPE, k );
-			var num = s.sectorNumber;
-			sectorByInt[num] = s;
+			sectorByInt[s.sectorNumber] = s;
 			lowestSector = Mathf.Min ( s.sectorNumber, lowestSector );
 			highestSector = Mathf.Max ( s.sectorNumber, highestSector );
 		}

@@ -6,17 +6,15 @@ public class ShipPainter  {
   
   public static void paintPrimary(Player player, Spaceship ship, GameObject
                                   gameObject) {
-    Color c = getPrimaryColor(player, ship);
     // Sent to the whole hierarchy. Children without a matching receiver are skipped rather than
     // raising an error.
-    gameObject.BroadcastMessage("ColorPrimary", c, SendMessageOptions.DontRequireReceiver);
+    gameObject.BroadcastMessage("ColorPrimary", getPrimaryColor(player, ship), SendMessageOptions.DontRequireReceiver);
 
   }
 
   public static void paintSecondary(Player player, Spaceship ship, GameObject
                                     gameObject) {
-    Color c = getSecondaryColor(player, ship);
-    gameObject.BroadcastMessage("ColorSecondary", c, SendMessageOptions.DontRequireReceiver);
+    gameObject.BroadcastMessage("ColorSecondary", getSecondaryColor(player, ship), SendMessageOptions.DontRequireReceiver);
   }
 
   public static Color getPrimaryColor(Player player, Spaceship ship) {
