@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ClutterWorker : GeneratorWorker {
 
-	public ClutterWorker(GeneratorWorker d) : base(d) {
+	public ClutterWorker(GeneratorWorker follows) : base(follows) {
 	}
 
 	public override void Update(ObstacleGenerator generator) {

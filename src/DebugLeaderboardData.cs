@@ -40,8 +40,8 @@ public class DebugLeaderboardData: ILeaderboardData {
 		Debug.Log("Pretending to log Leaderboard Score: " + score);
 	}
 	
-	public void logDistance(int score){
-		Debug.Log("Pretending to log Leaderboard Distance: " + score);
+	public void logDistance(int distance){
+		Debug.Log("Pretending to log Leaderboard Distance: " + distance);
 	}
 
 	public void loadHistoricalData(){

@@ -53,9 +53,9 @@ public class FBApp42Leaderboard: ILeaderboardData {
 		}
 	}
 
-	public void logDistance(int score){
+	public void logDistance(int distance){
 		if(isAvailable()){
-			App42ScoreBoard.saveScore(DISTANCE_BOARD, Facebook.getUserId(), score);
+			App42ScoreBoard.saveScore(DISTANCE_BOARD, Facebook.getUserId(), distance);
 		}
 	}
 

@@ -15,9 +15,9 @@ public class FacebookRewardDialog : GenericDialog {
     if (canDisplay()) {
       Player p = Player.getCurrent();
       p.setUnlock(FB_DIALOG_SEEN, true);
-      FacebookRewardDialog fb = Instantiate(
+      FacebookRewardDialog dialog = Instantiate(
                                     PrefabDefines.instance.facebookDialog) as FacebookRewardDialog;
-      GenericDialog.show(fb);
+      GenericDialog.show(dialog);
       result = true;
     }
     return result;

@@ -269,9 +269,9 @@ public class GameState
         Player player = Player.getCurrent();
 
         Multiplier cm = Multiplier.playerGetMultiplier(player, Multiplier.Type.Credits);
-        float cash = cm.amount;
+        float multiplier = cm.amount;
         // Rounded up: 7 coins at 1.5x gives 10.5, which becomes 11.
-        return Mathf.CeilToInt(cash * coins);
+        return Mathf.CeilToInt(multiplier * coins);
     }
 
     public static int getCoinsFinal()

@@ -7,9 +7,6 @@ public interface ILeaderboardData{
 	bool isLoaded();
 	List<SocialUser> getLeaderboardData ();
 	void logScore (int score);
-	/// <summary>
-	/// Distance is passed through the parameter named score.
-	/// </summary>
-	void logDistance(int score);
+	void logDistance(int distance);
 	string getAvailabilityMessage();
 }

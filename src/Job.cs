@@ -271,7 +271,7 @@ public class Job : GameData
 		{
 			if (GameData.hasData(Job.TYPE, jobItr))
 			{
-				Job job = (Job)Job.get(jobItr);
+				Job job = Job.get(jobItr);
 				
 				// Active jobs are ineligible, so the same job never fills two slots.
 				if (job.playerEligable(player))
@@ -294,10 +294,10 @@ public class Job : GameData
 		{
 			bool filledEmpty = false;
 
-			string[] old = player.getActiveJobs();
-			for (int i = 0; i < old.Length; i++)
+			string[] activeJobs = player.getActiveJobs();
+			for (int i = 0; i < activeJobs.Length; i++)
 			{
-				if (old[i] == string.Empty)
+				if (activeJobs[i] == string.Empty)
 				{
 					filledEmpty = true;
 					break;
@@ -320,10 +320,10 @@ public class Job : GameData
 
 	public static int playerActiveJobCount(Player player)
 	{
-		string[] old = player.getActiveJobs();
+		string[] activeJobs = player.getActiveJobs();
 		
 		int count = 0;
-		foreach(string jobItr in old)
+		foreach(string jobItr in activeJobs)
 		{
 			if (jobItr != string.Empty)
 			{
@@ -336,9 +336,9 @@ public class Job : GameData
 
 	public static bool playerHasJobNumber(Player player, int num)
 	{
-		string[] old = player.getActiveJobs();
+		string[] activeJobs = player.getActiveJobs();
 		// Checks both bounds and blank slots. playerGetJobNumber does neither, so call this first.
-		return (old.Length > num && old[num] != string.Empty);
+		return (activeJobs.Length > num && activeJobs[num] != string.Empty);
 	}
 
 	public static Job playerGetJobNumber(Player player, int num)

@@ -70,9 +70,9 @@ public class LevelSegment : MonoBehaviour {
             generatorConfig.setRotation(rotation);
         }
         
-        Quaternion desiredOrientation2 = oldPath.GetOrientationOnSpline(1);
-        Vector3 oldUpDirection = desiredOrientation2 * Vector3.up;   // local up from desired orientation
-        Vector3 desiredForward = desiredOrientation2 * Vector3.forward;  // local forward from desired orientation
+        Quaternion desiredRotation = oldPath.GetOrientationOnSpline(1);
+        Vector3 oldUpDirection = desiredRotation * Vector3.up;   // local up from desired orientation
+        Vector3 desiredForward = desiredRotation * Vector3.forward;  // local forward from desired orientation
         Quaternion startOrientation = path.GetOrientationOnSpline(0);
         Vector3 newUpDirection = startOrientation * Vector3.up;
         float fixAngle = Vector3.Angle(newUpDirection, oldUpDirection);       // how much to fix rotation

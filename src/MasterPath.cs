@@ -68,12 +68,12 @@ public class MasterPath : MonoBehaviour {
         
         seg.setBackdrop(background);
         
-        Spline oldSpline = seg.path;
+        Spline segmentSpline = seg.path;
         
         //starting index is 1 once the path has nodes, because the first node of the newly appended spline is the same as the last node of the existing path
         int startingIndex = path.splineNodesArray.Count > 0 ? 1 : 0;
-        for(int i = startingIndex; i < oldSpline.splineNodesArray.Count; ++i) {
-            SplineNode node = oldSpline.splineNodesArray[i];
+        for(int i = startingIndex; i < segmentSpline.splineNodesArray.Count; ++i) {
+            SplineNode node = segmentSpline.splineNodesArray[i];
             GameObject nodeHost = path.AddSplineNode();
             nodeHost.transform.parent = path.transform;
             nodeHost.transform.position = node.transform.position;
@@ -167,8 +167,7 @@ public class MasterPath : MonoBehaviour {
         // Keeps the two most recently passed segments alive, probably while their objects are
         // still in view.
         if(despawnQueue.Count > 2) {
-            LevelSegment old = despawnQueue.Dequeue();
-            unloadSegment(old);
+            unloadSegment(despawnQueue.Dequeue());
         }
     }
     

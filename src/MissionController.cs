@@ -90,10 +90,10 @@ public class MissionController : MonoBehaviour {
     
     public void startMission(int missionNum, int sector) {
         if(missionNum >= 0 && missionNum < missions.Count) {
-            Mission ActiveMission = missions[missionNum];
-            if(ActiveMission != currentMission) {
+            Mission activeMission = missions[missionNum];
+            if(activeMission != currentMission) {
                 currentMissionSector = sector;
-                currentMission = ActiveMission;
+                currentMission = activeMission;
             }
         }
     }
@@ -116,13 +116,13 @@ public class MissionController : MonoBehaviour {
             generatingMission++;
         }
         Debug.Log("Mission Num: " + generatingMission);
-        Mission ActiveMission = getMission(generatingMission);
-        for(int i = 0; i < ActiveMission.segmentGroups.Length; ++i) {
-            segGen.addSegmentGroup(ActiveMission.segmentGroups[i]);
+        Mission activeMission = getMission(generatingMission);
+        for(int i = 0; i < activeMission.segmentGroups.Length; ++i) {
+            segGen.addSegmentGroup(activeMission.segmentGroups[i]);
         }
-        generatingMissionId = ActiveMission.id;
-        generatingStory = ActiveMission.randomStory();
-        Debug.Log("Starting Mission " + generatingMission + " " + ActiveMission.id + " " + generatingStory);
+        generatingMissionId = activeMission.id;
+        generatingStory = activeMission.randomStory();
+        Debug.Log("Starting Mission " + generatingMission + " " + activeMission.id + " " + generatingStory);
         // Counts down after queuing, so a sector ends on the next call after its last mission.
         missionsThisSector--;
         

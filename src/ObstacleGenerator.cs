@@ -61,8 +61,7 @@ public class ObstacleGenerator : MonoBehaviour {
     /// workers that trail behind catch up over later frames.
     /// </summary>
     void Update() {
-        float distance = path.getLength(); //get the length of the current path, in distance terms
-        float max = distance;
+        float max = path.getLength(); //get the length of the current path, in distance terms
 
         //See if any of our workers are due to update
         for(int i = 0; i < workers.Length; ++i) {
@@ -177,11 +176,11 @@ public class ObstacleGenerator : MonoBehaviour {
     /// </summary>
     public void spawn(GeneratorConfig conf, Obstacle typeToSpawn, float distance, int lane) {
         LaneLayout layout = GameSceneController.find().getCurrentLayout();
-        float generatorDistance = path.path.ConvertDistanceToNormalizedParameter(distance);
+        float splineParam = path.path.ConvertDistanceToNormalizedParameter(distance);
         GameObject host = new GameObject(); //A hosting object for the replicated spline
         host.transform.parent = conf.transform;
-        host.transform.position = path.path.GetPositionOnSpline(generatorDistance);
-        host.transform.rotation = path.path.GetOrientationOnSpline(generatorDistance);
+        host.transform.position = path.path.GetPositionOnSpline(splineParam);
+        host.transform.rotation = path.path.GetOrientationOnSpline(splineParam);
         PooledObject pool = typeToSpawn.GetComponent<PooledObject>();
         PooledObject actualReplicate = pool.GetFromPool();
         actualReplicate.transform.parent = host.transform;
@@ -199,8 +198,7 @@ public class ObstacleGenerator : MonoBehaviour {
             pathed.path = path.path;
             pathed.ActivatePathing();
         }
-        string backdrop = conf.getBackdrop();
-        actualReplicate.BroadcastMessage("ChangeZone", backdrop, SendMessageOptions.DontRequireReceiver);
+        actualReplicate.BroadcastMessage("ChangeZone", conf.getBackdrop(), SendMessageOptions.DontRequireReceiver);
         // SpawnAt gets the absolute flight distance: the path's start distance plus the local
         // distance.
         actualReplicate.BroadcastMessage("SpawnAt", startDistance + distance, SendMessageOptions.DontRequireReceiver);
@@ -221,13 +219,13 @@ public class ObstacleGenerator : MonoBehaviour {
         for(float distance = start; distance < end; distance += conf.getObstacleSet().scoreSpacing) {
             typeToSpawn = GeneratorWorker.getWeighted(typesToSpawn);
             pool = typeToSpawn.GetComponent<PooledObject>();
-            float generatorDistance = path.path.ConvertDistanceToNormalizedParameter(distance);
+            float splineParam = path.path.ConvertDistanceToNormalizedParameter(distance);
             // Divides by zero if end equals start, but the loop then never runs.
             float proportion = (distance - start) / (end - start);
             GameObject host = new GameObject(); //A hosting object for the replicated spline
             host.transform.parent = conf.transform;
-            host.transform.position = path.path.GetPositionOnSpline(generatorDistance);
-            host.transform.rotation = path.path.GetOrientationOnSpline(generatorDistance);
+            host.transform.position = path.path.GetPositionOnSpline(splineParam);
+            host.transform.rotation = path.path.GetOrientationOnSpline(splineParam);
             Obstacle actualReplicate = pool.GetFromPool().GetComponent<Obstacle>();
             actualReplicate.transform.parent = host.transform;
             actualReplicate.transform.localRotation = Quaternion.identity;
@@ -236,8 +234,7 @@ public class ObstacleGenerator : MonoBehaviour {
                 layout.LanePosition(laneEnd, 0),
                 proportion
             );
-            string backdrop = conf.getBackdrop();
-            actualReplicate.BroadcastMessage("ChangeZone", backdrop, SendMessageOptions.DontRequireReceiver);
+            actualReplicate.BroadcastMessage("ChangeZone", conf.getBackdrop(), SendMessageOptions.DontRequireReceiver);
         }
     }
     
@@ -246,12 +243,12 @@ public class ObstacleGenerator : MonoBehaviour {
     /// path.
     /// </summary>
     public void spawnClutter(GeneratorConfig conf, Clutter typeToSpawn, float distance) {
-        float generatorDistance = path.path.ConvertDistanceToNormalizedParameter(distance);
+        float splineParam = path.path.ConvertDistanceToNormalizedParameter(distance);
         PooledObject pool = typeToSpawn.GetComponent<PooledObject>();
         PooledObject actualReplicate = pool.GetFromPool();
         actualReplicate.transform.parent = conf.transform;
-        actualReplicate.transform.position = path.path.GetPositionOnSpline(generatorDistance);
-        actualReplicate.transform.rotation = path.path.GetOrientationOnSpline(generatorDistance);
+        actualReplicate.transform.position = path.path.GetPositionOnSpline(splineParam);
+        actualReplicate.transform.rotation = path.path.GetOrientationOnSpline(splineParam);
         
         float theta = Random.Range(0.0f, Mathf.PI*2.0f);
         float regularRandom = Random.Range(0.0f, 1.0f);
@@ -262,8 +259,7 @@ public class ObstacleGenerator : MonoBehaviour {
         float scaleModifier = typeToSpawn.minScale + regularRandom * (typeToSpawn.maxScale - typeToSpawn.minScale);
         actualReplicate.transform.Translate(distanceFromCenter * Mathf.Sin(theta), distanceFromCenter*Mathf.Cos(theta), 0, Space.Self);
         actualReplicate.transform.localScale = scaleModifier * Vector3.one;
-        string backdrop = conf.getBackdrop();
-        actualReplicate.BroadcastMessage("ChangeZone", backdrop, SendMessageOptions.DontRequireReceiver);
+        actualReplicate.BroadcastMessage("ChangeZone", conf.getBackdrop(), SendMessageOptions.DontRequireReceiver);
         actualReplicate.BroadcastMessage("SpawnAt", startDistance + distance, SendMessageOptions.DontRequireReceiver);
     }
     

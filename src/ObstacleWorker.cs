@@ -29,15 +29,15 @@ public class ObstacleWorker : GeneratorWorker {
         
         LaneLayout layout = gs.getCurrentLayout();
         
-        float maxDistance = generator.path.getDistance();
+        float playerDistance = generator.path.getDistance();
         
         // Scheduled obstacles are used only past 100 units, which keeps the opening stretch to the
         // regular set.
         bool useScheduledObstacles = distance > 100;
-        // Generation only proceeds while the player is more than 100 units short of this worker's
+        // Generation only proceeds while the player is less than 100 units short of this worker's
         // distance. Otherwise the lane is not advanced either.
-        bool worldPhase = maxDistance > (distance - 100);
-        if(worldPhase) {
+        bool playerNearby = playerDistance > (distance - 100);
+        if(playerNearby) {
             ObstacleSet set = conf.getObstacleSet();
             Obstacle[] typesToSpawn = set.obstacles;
             float absoluteDistance = generator.getStartDistance() + distance;

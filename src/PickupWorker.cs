@@ -14,11 +14,11 @@ public class PickupWorker : GeneratorWorker {
     public override void Update(ObstacleGenerator generator) {
         GeneratorConfig conf = generator.getConfAt(distance);
         LaneTracker tracker = generator.getPickupTracker();
-        float max = generator.path.getDistance();
-        bool mostFlyT = max > (distance-100);
+        float playerDistance = generator.path.getDistance();
+        bool playerNearby = playerDistance > (distance-100);
         ObstacleSet set = conf.getObstacleSet();
         
-        if(mostFlyT && generator.getWaypointCount() > pickupIndex) {
+        if(playerNearby && generator.getWaypointCount() > pickupIndex) {
             
                 PathNode previous = generator.getWaypoint(pickupIndex-1);
                 PathNode current = generator.getWaypoint(pickupIndex);

@@ -18,10 +18,10 @@ public class PowerupWorker : GeneratorWorker {
     public override void Update(ObstacleGenerator generator) {
         GeneratorConfig conf = generator.getConfAt(distance);
         LaneTracker tracker = generator.getPickupTracker();
-        float max = generator.path.getDistance();
-        bool mostFlyt = max > (distance-100);
+        float playerDistance = generator.path.getDistance();
+        bool playerNearby = playerDistance > (distance-100);
         bool morePoints = generator.getWaypointCount() > pickupIndex;
-        if(mostFlyt && morePoints) {
+        if(playerNearby && morePoints) {
             PathNode previous = generator.getWaypoint(pickupIndex-1);
             PathNode current = generator.getWaypoint(pickupIndex);
             // The leg length just covered: the counters go down by it whenever nothing spawns.

@@ -7,7 +7,7 @@ public class SecondStrandWorker : GeneratorWorker {
     
     private float lengthRandom;
     
-    public SecondStrandWorker(GeneratorWorker d) : base(d) { }
+    public SecondStrandWorker(GeneratorWorker follows) : base(follows) { }
     
     public override void Update(ObstacleGenerator generator) {
         

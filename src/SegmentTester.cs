@@ -12,18 +12,18 @@ public class SegmentTester : MonoBehaviour {
 	private bool enableControls;
 
 	void Awake() {
-		GameObject giT1 = GameObject.FindGameObjectWithTag ("Player");
-		if(giT1 == null){
+		GameObject existingPlayer = GameObject.FindGameObjectWithTag ("Player");
+		if(existingPlayer == null){
 			Instantiate (player);
 		}
 
-		GameObject giT2 = GameObject.FindGameObjectWithTag ("HUD");
-		if(giT2 == null){
+		GameObject existingHUD = GameObject.FindGameObjectWithTag ("HUD");
+		if(existingHUD == null){
 			Instantiate(HUD);
 		}
 
-		GameObject giT3 = GameObject.FindGameObjectWithTag ("GameController");
-		if(giT3 == null){
+		GameObject existingController = GameObject.FindGameObjectWithTag ("GameController");
+		if(existingController == null){
 			Instantiate (gameController);
 			// Controls are switched on only when this helper created the controller itself.
 			enableControls = true;

@@ -10,8 +10,8 @@ public class UIUtils
 	/// </summary>
 	public static UnityEngine.Vector3 ViewportToUISpace (UnityEngine.Vector3 screen)
 	{
-		float num = UIUtils.uiRatio ();
-		return new UnityEngine.Vector3 ((screen.x - 0.5f) * (float)UnityEngine.Screen.width * num, (screen.y - 0.5f) * (float)UnityEngine.Screen.height * num, 0f);
+		float ratio = UIUtils.uiRatio ();
+		return new UnityEngine.Vector3 ((screen.x - 0.5f) * UnityEngine.Screen.width * ratio, (screen.y - 0.5f) * UnityEngine.Screen.height * ratio, 0f);
 	}
 	/// <summary>
 	/// Returns 1 when no UIRoot exists; otherwise UI units per screen pixel, e.g. activeHeight 768
@@ -19,18 +19,18 @@ public class UIUtils
 	/// </summary>
 	public static float uiRatio ()
 	{
-		float num = 1f;
+		float ratio = 1f;
 		if (UIRoot.list.Count > 0) {
-			num = (float)UIRoot.list [0].activeHeight / (float)UnityEngine.Screen.height;
+			ratio = (float)UIRoot.list [0].activeHeight / UnityEngine.Screen.height;
 		}
-		return num;
+		return ratio;
 	}
 	/// <summary>
 	/// Height over width, the reverse of the usual width/height ratio.
 	/// </summary>
 	public static float actualAspectRation ()
 	{
-		return (float)UnityEngine.Screen.height / (float)UnityEngine.Screen.width;
+		return (float)UnityEngine.Screen.height / UnityEngine.Screen.width;
 	}
 	/// <summary>
 	/// Compares the height-to-width ratio with 4:3 (1.3333334); above 1 means the screen is taller
@@ -38,28 +38,28 @@ public class UIUtils
 	/// </summary>
 	public static float fractionOf4x3 ()
 	{
-		return UIUtils.actualAspectRation () / 1.3333334f;
+		return UIUtils.actualAspectRation () / EXPECTED_ASPECT_RATION;
 	}
 	/// <summary>
 	/// Needs at least one UIRoot, or the list index throws.
 	/// </summary>
 	public static float getUIWidth ()
 	{
-		return (float)((float)UIRoot.list [0].activeHeight * (float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height);
+		return (float)UIRoot.list [0].activeHeight * UnityEngine.Screen.width / UnityEngine.Screen.height;
 	}
 	/// <summary>
 	/// Divides by half the active height, so the UI's top edge maps to y 1; needs a UIRoot.
 	/// </summary>
 	public static UnityEngine.Vector3 UISpaceToWorld (UnityEngine.Vector3 pos)
 	{
-		return new UnityEngine.Vector3 (pos.x / ((float)UIRoot.list [0].activeHeight * 0.5f), pos.y / ((float)UIRoot.list [0].activeHeight * 0.5f), 0f);
+		return new UnityEngine.Vector3 (pos.x / (UIRoot.list [0].activeHeight * 0.5f), pos.y / (UIRoot.list [0].activeHeight * 0.5f), 0f);
 	}
 	/// <summary>
 	/// Scales pixel coordinates to UI units without re-centring, unlike ViewportToUISpace.
 	/// </summary>
 	public static UnityEngine.Vector2 NormalizeTouchPosition (UnityEngine.Vector2 screenPos)
 	{
-		float num = UIUtils.uiRatio ();
-		return new UnityEngine.Vector2 (screenPos.x * num, screenPos.y * num);
+		float ratio = UIUtils.uiRatio ();
+		return new UnityEngine.Vector2 (screenPos.x * ratio, screenPos.y * ratio);
 	}
 }
